@@ -1,0 +1,119 @@
+using UnityEngine;
+
+
+public class GuiPadVertical : MonoBehaviour
+{
+
+
+    //------------------------------------------
+    //private--
+    //------------------------------------------
+
+    private GUITexture myGui;
+    Vector2 guiCenter;
+    public Vector2 position; // -1  et 1 sur les axes
+    private Vector2 targetPosition; // -1  et 1 sur les axes
+    public Rect touchZone;
+    private bool isActive = false;
+    float touchZoneHDiv2;
+    float touchZoneWDiv2;
+    int lastFingerId = -1;
+    GUITexture guiMobilePad;
+    float mobilePadWidth;
+    float mobilePadWidthDIV2;
+    float mobilePadYcenter;
+    float mobilePadYtop;
+    float mobilePadYbot;
+    Rect MobilePadRect;
+
+
+    //---externe
+    public int status;
+    //------------------------------------------
+
+    //---------------------------------------------------------------------------------
+    public void StartMe()
+    {
+        isActive = true;
+        position = Vector2.zero;
+        targetPosition = Vector2.zero;
+        myGui = GetComponent(typeof(GUITexture)) as GUITexture;
+        touchZone = myGui.pixelInset;
+
+        touchZoneWDiv2 = touchZone.width * 0.5f;
+        touchZoneHDiv2 = touchZone.height * 0.5f;
+        guiCenter = new Vector2(touchZone.x + touchZoneWDiv2, touchZone.y + touchZoneHDiv2);
+
+        guiMobilePad = (GUITexture)transform.FindChild("MobilePad").GetComponent(typeof(GUITexture));
+
+        mobilePadWidth = (myGui.pixelInset.width) * 0.8f;
+        mobilePadWidthDIV2 = mobilePadWidth / 2;
+        mobilePadYcenter = guiCenter.y - mobilePadWidthDIV2;
+        mobilePadYtop = (myGui.pixelInset.y + myGui.pixelInset.height) - (mobilePadWidth );
+        mobilePadYbot = (myGui.pixelInset.y );
+
+        MobilePadRect = new Rect(guiCenter.x - mobilePadWidthDIV2, mobilePadYcenter, mobilePadWidth, mobilePadWidth);
+        guiMobilePad.pixelInset = MobilePadRect;
+    }
+    //---------------------------------------------------------------------------------
+    public void ResetPad()
+    {
+        lastFingerId = -1;
+        status = 0;
+        position = Vector2.zero;
+        targetPosition = Vector2.zero;
+    }
+
+
+    //---------------------------------------------------------------------------------
+    public void UpdateMe(Touch touch)
+    {
+        if (!isActive)
+        {
+            return;
+        }
+        if (touch.phase == TouchPhase.Began && touchZone.Contains(touch.position))
+        {
+            status = 1;
+            lastFingerId = touch.fingerId;
+            MobilePadUpdate(touch.position.y);
+        }
+        else if (lastFingerId == touch.fingerId)
+        {
+            if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary)
+            {
+                status = 2;
+                MobilePadUpdate(touch.position.y);
+            }
+
+            else
+            {
+                status = 5;
+                MobilePadRect.y = mobilePadYcenter;
+                guiMobilePad.pixelInset = MobilePadRect;
+            }
+        }
+
+        else
+        {
+            return;
+        }
+        targetPosition.x = Mathf.Clamp((touch.position.x - guiCenter.x) / touchZoneWDiv2, -1, 1);
+        targetPosition.y = Mathf.Clamp((touch.position.y - guiCenter.y) / touchZoneHDiv2, -1, 1);
+        position.x = targetPosition.x;
+        position.y = targetPosition.y;
+    }
+
+    public void setActive(bool b)
+    {
+        isActive = b;
+        if (!b) ResetPad();
+    }
+    private void MobilePadUpdate(float posY)
+    {
+        MobilePadRect.y = posY - mobilePadWidthDIV2;
+        if (MobilePadRect.y > mobilePadYtop) { MobilePadRect.y = mobilePadYtop; }
+        else if (MobilePadRect.y < mobilePadYbot) { MobilePadRect.y = mobilePadYbot; }
+        guiMobilePad.pixelInset = MobilePadRect;
+    }
+}

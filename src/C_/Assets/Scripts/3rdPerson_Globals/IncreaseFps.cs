@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class IncreaseFps : MonoBehaviour {
+	
+	void Awake()
+	{
+	}
+}

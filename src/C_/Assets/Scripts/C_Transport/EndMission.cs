@@ -1,0 +1,66 @@
+using UnityEngine;
+
+public class EndMission : MonoBehaviour {
+
+	private WinLostGui myWinLostGui;
+	private bool isOn;
+	private float timeOn;
+	private GameObject myMission;
+	private Clignote myWarn;
+	private int nbObject;
+	
+	void Start () 
+	{
+		myWinLostGui =  (WinLostGui)GameObject.Find("WinLostBox").GetComponent(typeof(WinLostGui));
+		myWarn = (Clignote)transform.parent.GetComponent(typeof(Clignote));
+		myMission = GameObject.Find("Mission");
+		isOn = false;
+		timeOn = 0;
+		nbObject = 0;
+	}
+
+	void OnTriggerEnter(Collider check)
+	{
+		if(check.gameObject.layer == 8)
+		{
+			isOn = true;
+			if(nbObject == 0)
+				timeOn = 0;
+			nbObject++;
+		}
+	}
+
+	void OnTriggerExit(Collider check)
+	{
+		if(check.gameObject.layer == 8)
+		{
+			nbObject--;
+			if(nbObject <=0)
+			{
+				isOn = false;
+				nbObject = 0;
+			}
+		}
+	}
+
+	void Update () 
+	{
+		if(!isOn  || Config.Step != 1 || !myWarn.isWarning)
+			return;
+		timeOn+=Time.deltaTime;
+		if(timeOn > 1.2f)
+		{
+			myWarn.setWarning(false);
+
+			if(Config.currentMISSION.Type == 22)
+				((ParcoursMain)myMission.GetComponent(typeof(ParcoursMain))).missionOK();
+			else if(Config.currentMISSION.Type == 23)
+				((TransportMain)myMission.GetComponent(typeof(TransportMain))).missionOK();
+			else if(Config.currentMISSION.Type == 30)
+				((DemolitionCount)myMission.GetComponent(typeof(DemolitionCount))).missionOK();
+
+			Config.Step = 2;
+			myWinLostGui.ShowResultBox(true, Config.winNbStar,Config.winScore);
+		}
+	}
+}

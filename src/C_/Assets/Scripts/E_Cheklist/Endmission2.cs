@@ -1,0 +1,50 @@
+using UnityEngine;
+
+public class Endmission2 : MonoBehaviour {
+	
+	private WinLostGui myWinLostGui;
+	private bool isFin;
+	private GameObject myMission;
+	
+	void Start () 
+	{
+		isFin = false;
+		myMission = GameObject.Find("Mission");
+		myWinLostGui =  (WinLostGui)GameObject.Find("WinLostBox").GetComponent(typeof(WinLostGui));
+	}
+	void OnTriggerEnter(Collider check)
+	{
+		if(Config.Step != 1)
+			return;
+		if(check.gameObject.layer == 8 && !isFin)
+		{
+			isFin = true;
+			Invoke("FIN",0.2f);
+		}
+	}
+	
+	void FIN () 
+	{
+
+		if(Config.Step != 1)
+			return;
+		if(Config.currentMISSION.Type == 27)
+		{
+			((PedesMain)myMission.GetComponent(typeof(PedesMain))).missionOK();
+		}
+		else if(Config.currentMISSION.Type == 5)
+		{
+			Config.Step = 2;
+			myWinLostGui.ShowResultBox(true, Config.winNbStar,Config.winScore);
+		}
+		else if(Config.currentMISSION.Type == 28)
+		{
+			((SurviveMain)myMission.GetComponent(typeof(SurviveMain))).missionOK();
+		}
+		else if(Config.currentMISSION.Type == 29)
+		{
+			((DodgeMain)myMission.GetComponent(typeof(DodgeMain))).missionOK();
+		}
+
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class LandingZone : MonoBehaviour {
+	
+	LandingMain myCheckmain;
+	
+	void Awake() {
+		myCheckmain=(LandingMain)transform.parent.GetComponent(typeof(LandingMain));
+	}
+	
+	void OnTriggerEnter (Collider check) {	
+		if (Config.Step!=1 && Config.Step!=5) return;
+		if (check.gameObject.layer!=8) return; // AIRCRAFT
+		
+		myCheckmain.LandingZone();
+	}
+}

@@ -1,0 +1,120 @@
+using UnityEngine;
+
+
+public class MyAircraft : MonoBehaviour {
+	
+	InputClavier inClavier;
+	InputTactil inTactil;
+	PlayerMove playerMove;
+
+	PauseGui pauseMenu;
+	
+	GameObject allControl;
+	float wait2sec;
+	bool mustWait;
+		
+	void Awake() {
+		
+		// Cas cinematique
+		if (Config.showIntro && GameObject.Find("IntroCam")) {
+			Config.Step=7;
+		} else {
+			Config.Step=0;
+		}
+		
+		
+		Config.showIntro=false;
+		Config.winNbStar=0;
+		
+		Config.comeFromOpengl=true;
+		
+		if (!Config.muteAll) {
+			AudioListener.pause = false;
+		}
+	}
+	
+	void Start () {
+		if (Application.platform==RuntimePlatform.IPhonePlayer) {
+			inTactil=(InputTactil)gameObject.GetComponent(typeof(InputTactil));
+			inTactil.StartMe();
+		} else {
+			inClavier=(InputClavier)gameObject.GetComponent(typeof(InputClavier));
+			inClavier.StartMe();
+		}
+		
+		playerMove=(PlayerMove)gameObject.GetComponent(typeof(PlayerMove));
+		playerMove.StartMe();
+		
+		pauseMenu=(PauseGui)GameObject.Find("PauseBox").GetComponent(typeof(PauseGui));
+
+		if (Config.PadMode==2) {
+			GameObject.Find("RightPad").SetActive(false);
+		} else if (Config.PadMode==1) {
+			GameObject.Find("SteerPad").SetActive(false);
+		} else {
+			GameObject.Find("RightPad").SetActive(false);						
+			GameObject.Find("SteerPad").SetActive(false);			
+		}
+		
+		// Au debut on n'affiche pas l'interface & on avance doucement
+		allControl=GameObject.Find("AllControls");
+		allControl.SetActive(false);
+		Config.showGUI=false;
+		
+		wait2sec=0;
+		mustWait=true;
+		
+		IAS_Manager.Instance.ResetMainBanners();
+	}
+
+	
+	void Update () {
+        if (mustWait && Config.Step!=7) {
+			wait2sec+=Time.deltaTime;
+            if (wait2sec>1f) {
+
+				allControl.SetActive(true);
+				Config.showGUI=true;
+				Config.Step=5;
+				Config.LastStep=Config.Step;
+				mustWait=false;
+			}
+		}	
+		
+		if (Application.platform==RuntimePlatform.IPhonePlayer) {
+			inTactil.UpdateMe(playerMove);			
+			if (Input.GetKeyDown(KeyCode.Escape)) {
+                if (Config.Step==7) {
+					Config.Step=0;	
+					((Write)GameObject.Find("Main Camera").GetComponent(typeof(Write))).Clear();
+                } else if (Config.Step == 2 || Config.Step == 6) {
+                        GameObject.Find("ClicButton").audio.Play();
+						Application.LoadLevel("menu");					
+                } else {
+					pauseMenu.askForPause();					
+				}
+			}			
+		} else {
+			inClavier.UpdateMe(playerMove);	
+			if (Input.GetKeyDown(KeyCode.Escape)) {
+                if (Config.Step==7) {
+					Config.Step=0;
+					((Write)GameObject.Find("Main Camera").GetComponent(typeof(Write))).Clear();
+                } else if (Config.Step == 2 || Config.Step == 6) {
+                        GameObject.Find("ClicButton").audio.Play();
+						Application.LoadLevel("menu");
+                } else {
+					pauseMenu.askForPause();		
+				}
+			}			
+		}
+	}
+	
+	void OnApplicationPause(bool isPause) {
+		if (isPause && Config.Step!=3 && pauseMenu) {
+			pauseMenu.askForPause();
+		} else if (Config.Step==3) {
+			AudioListener.pause = true;
+		}
+	}
+}
