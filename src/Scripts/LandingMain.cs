@@ -56,7 +56,7 @@ public class LandingMain : MonoBehaviour {
 		if (isFinnished) return;
 
 		
-		if (!isLanding && myAircraft.Status==Etat.Landed) {
+		if (!isLanding && myAircraft.Status==AircraftPhysics.StatusEnum.Ground) {
 			myWrite.ecrireTopLeft(Msg2);
 			isLanding=true;
 

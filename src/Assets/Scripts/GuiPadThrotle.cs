@@ -108,7 +108,7 @@ public class GuiPadThrotle : MonoBehaviour
         }
         else
         {
-            if (myAircraft.Status == AircraftPhysics.AircraftStatus.FLY && (touch.position.y <= (PositionY0 - (SizeYBot * 0.5f))))
+            if (myAircraft.Status == AircraftPhysics.StatusEnum.Fly && (touch.position.y <= (PositionY0 - (SizeYBot * 0.5f))))
             {
                 targetPosition.y = -1;
             }

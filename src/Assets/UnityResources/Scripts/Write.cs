@@ -80,7 +80,7 @@ public class Write : MonoBehaviour {
 		initPause = false;
 	}
 	
-	public void ecrireTopLeft(string msg, int color, bool radar){
+	public void ecrireTopLeft(string msg, int color = 0, bool radar = false){
 		hasRadar = radar;
 		msgTopLeft = msg;
 		if (color == 0) colorTopLeft = Color.white;

@@ -56,7 +56,7 @@ public class TakeoffMain : MonoBehaviour {
 		if (Config.Step == 1  && !isFinnished) {
 			
 			//initialisation mode takeoff
-			if (!isTakeoff && myAircraft.Status != AircraftPhysics.StatusEnum.Stopped ) {
+			if (!isTakeoff && myAircraft.Status != AircraftPhysics.StatusEnum.Ground ) {
 				isTakeoff = true;
 			}
 			
