@@ -1,0 +1,118 @@
+// The host: builds the scenes that Unity would load (only the objects the scripts find or are
+// handed) and drives frames from typed lines: click X Y, key Escape, axis NAME V, button NAME,
+// wait S, enter NAME, exit NAME, hit NAME, pause on|off, platform NAME, touch X Y.
+using System.Globalization;
+using System.Text;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+namespace Example
+{
+	public static class Host
+	{
+		/// <summary>Starts the game afresh on its first scene; prefs from the given file (else PLAYERPREFS_FILE).</summary>
+		public static void Start(string prefsFile = null)
+		{
+			Engine.Reset();
+			if (prefsFile != null) Engine.PrefsFile = prefsFile;
+			typeof(Config).TypeInitializer.Invoke(null, null); // statics as at launch
+			Menu.loadingLevel = null;
+			IASPerso.allIAS = null;
+			Engine.BuildLevel = Build;
+			var ias = Engine.Prefab("IASAdvert");
+			ias.AddComponent<GUITexture>(); ias.AddComponent<IAS_Handler>();
+			Engine.Resources["IASAdvert"] = ias;
+			var admob = Engine.Prefab("Admob"); admob.AddComponent<AdmobController>();
+			Engine.Resources["Admob"] = admob;
+			Engine.Load("Init");
+			Engine.Run(0.1f);
+		}
+
+		static bool Build(string name)
+		{
+			if (name == "Init") { New("Init", typeof(InitGame)).GetComponent<InitGame>().guiskin = new GUISkin(); return true; }
+			if (name.Equals("Menu", StringComparison.OrdinalIgnoreCase)) { BuildMenu(); return true; }
+			if (Config.currentMISSION != null && name == Config.currentMISSION.Scene) return Missions.Build(Config.currentMISSION);
+			return false;
+		}
+
+		/// <summary>A scene object with its components (an AudioSource where a script plays sound).</summary>
+		public static GameObject New(string name, params Type[] components) { return Under(null, name, components); }
+		public static GameObject Under(GameObject parent, string name, params Type[] components)
+		{
+			var g = new GameObject(name);
+			if (parent != null) g.transform.parent = parent.transform;
+			foreach (var t in components) g.AddComponent(t);
+			return g;
+		}
+		public static T Get<T>(this GameObject g) where T : Component { return g.GetComponent<T>() ?? g.AddComponent<T>(); }
+
+		static void BuildMenu()
+		{
+			var cam = New("Camera", typeof(AudioSource), typeof(Menu), typeof(IASPerso));
+			New("Background0", typeof(GUITexture));
+			New("Retourbt", typeof(RetourButton));
+			New("SimpleDiag", typeof(SimpleDiag));
+			New("Credit", typeof(CreditText));
+			New("ClicButton", typeof(AudioSource));
+			var menu = cam.GetComponent<Menu>();
+			menu.Decors = New("Decors");
+			var turn = Under(menu.Decors, "RotateY", typeof(RotateYMenu)).GetComponent<RotateYMenu>();
+			turn.allCars = new[] { Under(turn.gameObject, "Car0"), Under(turn.gameObject, "Car1"), Under(turn.gameObject, "Car2") };
+			menu.myRotate = turn;
+		}
+
+		// ---- typed lines ----
+
+		public static string Do(string line)
+		{
+			var w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (w.Length == 0) return "";
+			float F(int i) => float.Parse(w[i], CultureInfo.InvariantCulture);
+			GameObject Obj(int i) => GameObject.Find(string.Join(" ", w.Skip(i))) ?? throw new ArgumentException("no object " + string.Join(" ", w.Skip(i)));
+			try
+			{
+				switch (w[0])
+				{
+					case "click": Engine.Click(F(1), F(2)); Engine.Frame(); break;
+					case "touch": Engine.SetTouches(new Touch { fingerId = 1, position = new Vector2(F(1), Screen.height - F(2)), phase = TouchPhase.Began }); Engine.Frame(); Engine.SetTouches(); break;
+					case "key": Engine.PressKey(Enum.Parse<KeyCode>(w[1])); Engine.Frame(); break;
+					case "axis": Engine.SetAxis(w[1], F(2)); break;
+					case "button": Engine.PressButton(w[1]); Engine.Frame(); break;
+					case "tilt": Engine.SetAcceleration(new Vector3(F(1), F(2), F(3))); break;
+					case "wait": Engine.Run(F(1)); break;
+					case "enter": Engine.Trigger(Player(), Obj(1), true); break;
+					case "exit": Engine.Trigger(Player(), Obj(1), false); break;
+					case "hit": Engine.Collide(Player(), Obj(1), "Enter", new Vector3(0, 0, 5)); break;
+					case "pause": Engine.ApplicationPause(w[1] == "on"); break;
+					case "platform": Engine.platform = Enum.Parse<RuntimePlatform>(w[1]); break;
+					default: return "unknown line: " + line + "\n";
+				}
+			}
+			catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException) { return e.Message + "\n"; }
+			Engine.Frame();
+			return Output();
+		}
+
+		static GameObject Player() { return GameObject.Find("Player") ?? throw new ArgumentException("no Player in this scene"); }
+
+		/// <summary>What happened since the last call, then what the GUI drew in the last frame.</summary>
+		public static string Output()
+		{
+			var sb = new StringBuilder();
+			foreach (var r in Engine.Reports.Where(r => !r.StartsWith("log analytics"))) sb.Append("* ").AppendLine(r);
+			Engine.Reports.Clear();
+			sb.AppendLine("[" + Engine.Level + (Engine.Level != null && Engine.Level.ToLower() != "menu" ? " step " + Config.Step : "") + "]");
+			Engine.Drawing last = null;
+			foreach (var d in Engine.Drawn)
+			{
+				if (d.kind == "Texture" && d.texture == null) continue;
+				if (last != null && last.kind == "Label" && d.kind == "Label" && last.text == d.text) { last = d; continue; } // outline copies
+				if (last != null) sb.AppendLine("  " + last);
+				last = d;
+			}
+			if (last != null) sb.AppendLine("  " + last);
+			return sb.ToString();
+		}
+	}
+}

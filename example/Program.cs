@@ -1,0 +1,12 @@
+// The host's part: starts the game and plays it from typed lines (see README).
+using Example;
+
+Host.Start();
+Console.Write(Host.Output());
+string line;
+while (!UnityEngine.Engine.Quitted && (line = Console.ReadLine()) != null)
+{
+	if (line.Trim() == "quit") break;
+	Console.WriteLine("> " + line);
+	Console.Write(Host.Do(line));
+}
