@@ -51,6 +51,7 @@ namespace Example
 			New("BreakButton", typeof(GUITexture), typeof(GuiButton));
 			New("ActionButton", typeof(GUITexture), typeof(GuiButton));
 			New("ClicButton", typeof(AudioSource));
+			New("Admob", typeof(AdmobController)); // the menu's ad object, kept across scenes
 			New("Fps", typeof(Fps), typeof(DetailShow), typeof(IncreaseFps));
 			var beacon = New("Beacon", typeof(Beacon));
 			beacon.transform.position = new Vector3(0, 0, 200);

@@ -10,3 +10,4 @@ while (!UnityEngine.Engine.Quitted && (line = Console.ReadLine()) != null)
 	Console.WriteLine("> " + line);
 	Console.Write(Host.Do(line));
 }
+UnityEngine.Engine.Exit();

@@ -31,7 +31,7 @@ namespace UnityEngine
 			return op;
 		}
 		public static void OpenURL(string url) { Engine.Report("open URL " + url); }
-		public static void Quit() { Engine.quit = true; Engine.Report("quit"); }
+		public static void Quit() { Engine.quit = true; Engine.Report("quit"); Engine.Exit(); }
 	}
 
 	public class Time

@@ -52,6 +52,9 @@ namespace UnityEngine
 			PlayerPrefs.Forget();
 		}
 
+		/// <summary>The program ends: as Unity does, the prefs are saved.</summary>
+		public static void Exit() { PlayerPrefs.Save(); }
+
 		public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
 		/// <summary>Makes an object outside the scene, for a prefab.</summary>
 		public static GameObject Prefab(string name) { return new GameObject(name, false); }

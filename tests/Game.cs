@@ -1,0 +1,29 @@
+// Test helper: each test starts the game afresh through the host, with its own saved settings.
+using Example;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Game
+{
+	public static string Start(bool keepPrefs = false)
+	{
+		string file = Path.Combine(Path.GetTempPath(), "policecar-test.prefs");
+		if (!keepPrefs) File.Delete(file);
+		Host.Start(file);
+		return Host.Output();
+	}
+
+	public static string Play(params string[] lines) { return string.Concat(lines.Select(Host.Do)); }
+
+	/// <summary>From the menu: the mission at that index through Menu.launchMission, briefing, Go; intro skipped.</summary>
+	public static string Mission(int index, bool skipIntro = true)
+	{
+		((Menu)GameObject.Find("Camera").GetComponent(typeof(Menu))).launchMission(index);
+		Play("wait 4");
+		string go = Play("click 716 396");
+		return skipIntro ? Play("key Escape", "wait 1.5") : go;
+	}
+
+	public static T Find<T>(string name) where T : Component { return (T)GameObject.Find(name).GetComponent(typeof(T)); }
+}
