@@ -1,6 +1,7 @@
 // The host: builds the scenes that Unity would load (only the objects the scripts find or are
 // handed) and drives frames from typed lines: click X Y, key Escape, axis NAME V, button NAME,
-// wait S, enter NAME, exit NAME, hit NAME, pause on|off, platform NAME, touch X Y.
+// wait S, enter NAME, exit NAME, hit NAME (by OTHER: not the Player), pause on|off,
+// touch X Y (held), release, tilt X Y Z.
 using System.Globalization;
 using System.Text;
 using UnityEngine;
@@ -10,12 +11,16 @@ namespace Example
 {
 	public static class Host
 	{
-		/// <summary>Starts the game afresh on its first scene; prefs from the given file (else PLAYERPREFS_FILE).</summary>
-		public static void Start(string prefsFile = null)
+		static readonly Dictionary<System.Reflection.FieldInfo, object> launchConfig = typeof(Config).GetFields()
+			.Where(f => f.IsStatic && !f.IsLiteral).ToDictionary(f => f, f => f.GetValue(null));
+
+		/// <summary>Starts the game afresh on its first scene, on that platform; prefs from the given file (else PLAYERPREFS_FILE).</summary>
+		public static void Start(string prefsFile = null, RuntimePlatform platform = RuntimePlatform.WindowsPlayer)
 		{
 			Engine.Reset();
+			Engine.platform = platform;
 			if (prefsFile != null) Engine.PrefsFile = prefsFile;
-			typeof(Config).TypeInitializer.Invoke(null, null); // statics as at launch
+			foreach (var f in launchConfig) f.Key.SetValue(null, f.Value); // Config as at launch
 			Menu.loadingLevel = null;
 			IASPerso.allIAS = null;
 			Engine.BuildLevel = Build;
@@ -69,23 +74,30 @@ namespace Example
 			var w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (w.Length == 0) return "";
 			float F(int i) => float.Parse(w[i], CultureInfo.InvariantCulture);
-			GameObject Obj(int i) => GameObject.Find(string.Join(" ", w.Skip(i))) ?? throw new ArgumentException("no object " + string.Join(" ", w.Skip(i)));
+			int by = Array.IndexOf(w, "by");
+			GameObject Named(string n) => GameObject.Find(n) ?? throw new ArgumentException("no object " + n);
+			GameObject Obj(int i) => Named(string.Join(" ", w.Skip(i).Take((by < 0 ? w.Length : by) - i)));
+			GameObject Other() => by < 0 ? Named("Player") : Named(string.Join(" ", w.Skip(by + 1)));
 			try
 			{
 				switch (w[0])
 				{
 					case "click": Engine.Click(F(1), F(2)); Engine.Frame(); break;
-					case "touch": Engine.SetTouches(new Touch { fingerId = 1, position = new Vector2(F(1), Screen.height - F(2)), phase = TouchPhase.Began }); Engine.Frame(); Engine.SetTouches(); break;
+					case "touch": // held until release
+						var t = new Touch { fingerId = 1, position = new Vector2(F(1), Screen.height - F(2)), phase = TouchPhase.Began };
+						Engine.SetTouches(t); Engine.Frame(); t.phase = TouchPhase.Stationary; Engine.SetTouches(t); break;
+					case "release":
+						if (Input.touchCount > 0) { var r = Input.GetTouch(0); r.phase = TouchPhase.Ended; Engine.SetTouches(r); Engine.Frame(); }
+						Engine.SetTouches(); break;
 					case "key": Engine.PressKey(Enum.Parse<KeyCode>(w[1])); Engine.Frame(); break;
 					case "axis": Engine.SetAxis(w[1], F(2)); break;
 					case "button": Engine.PressButton(w[1]); Engine.Frame(); break;
 					case "tilt": Engine.SetAcceleration(new Vector3(F(1), F(2), F(3))); break;
 					case "wait": Engine.Run(F(1)); break;
-					case "enter": Engine.Trigger(Player(), Obj(1), true); break;
-					case "exit": Engine.Trigger(Player(), Obj(1), false); break;
-					case "hit": Engine.Collide(Player(), Obj(1), "Enter", new Vector3(0, 0, 5)); break;
+					case "enter": Engine.Trigger(Other(), Obj(1), true); break;
+					case "exit": Engine.Trigger(Other(), Obj(1), false); break;
+					case "hit": Engine.Collide(Other(), Obj(1), "Enter", new Vector3(0, 0, 5)); break;
 					case "pause": Engine.ApplicationPause(w[1] == "on"); break;
-					case "platform": Engine.platform = Enum.Parse<RuntimePlatform>(w[1]); break;
 					default: return "unknown line: " + line + "\n";
 				}
 			}
@@ -93,8 +105,6 @@ namespace Example
 			Engine.Frame();
 			return Output();
 		}
-
-		static GameObject Player() { return GameObject.Find("Player") ?? throw new ArgumentException("no Player in this scene"); }
 
 		/// <summary>What happened since the last call, then what the GUI drew in the last frame.</summary>
 		public static string Output()

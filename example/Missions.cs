@@ -17,6 +17,7 @@ namespace Example
 			player = cars[0];
 			foreach (var car in cars)
 			{
+				car.GetComponent<CarPhysics>().heliSplash = Engine.Prefab("Splash").transform;
 				var move = car.GetComponent<PlayerMove>();
 				move.FORWARD_CURVE = move.TURN_CURVE_STICK = move.TURN_CURVE_WHEEL = move.TURN_CURVE_TILT = new AnimationCurve(new Vector2(0, 0), new Vector2(1, 1));
 				var gyro = car.AddComponent<GyroManage>();

@@ -1,7 +1,8 @@
 // The host's part: starts the game and plays it from typed lines (see README).
 using Example;
 
-Host.Start();
+// dotnet run --project example [Android|IPhonePlayer]
+Host.Start(platform: args.Length > 0 ? Enum.Parse<UnityEngine.RuntimePlatform>(args[0]) : UnityEngine.RuntimePlatform.WindowsPlayer);
 Console.Write(Host.Output());
 string line;
 while (!UnityEngine.Engine.Quitted && (line = Console.ReadLine()) != null)

@@ -6,11 +6,11 @@ using UnityEngine;
 
 public static class Game
 {
-	public static string Start(bool keepPrefs = false)
+	public static string Start(bool keepPrefs = false, RuntimePlatform platform = RuntimePlatform.WindowsPlayer)
 	{
 		string file = Path.Combine(Path.GetTempPath(), "policecar-test.prefs");
 		if (!keepPrefs) File.Delete(file);
-		Host.Start(file);
+		Host.Start(file, platform);
 		return Host.Output();
 	}
 
