@@ -83,8 +83,9 @@ namespace Example
 					{
 						var follow = mission.AddComponent<FollowCar>();
 						follow.myCar = player.transform;
-						follow.aiCar = AiCar("AICar", new Vector3(0, 0, 10), Path("AIPath", 3)).transform;
+						follow.aiCar = AiCar("AICar", new Vector3(0, 0, m.opt3 == 2 ? 40 : 15), Path("AIPath", 3)).transform;
 						follow.removeColider = Thing("Barrier", 0);
+						follow.DistanceFailed = m.opt2 + 2;
 						mission.AddComponent<AudioSource>();
 					}
 					break;
@@ -107,7 +108,7 @@ namespace Example
 				case 30:
 					if (m.Type == 26) mission.AddComponent<DemolitionMain>().Player = player.rigidbody;
 					else mission.AddComponent<DemolitionCount>();
-					for (int i = 1; i <= 6; i++)
+					for (int i = 1; i <= (m.Type == 26 ? m.star3 : 6); i++)
 					{
 						var one = Under(mission, "Object" + i, typeof(AudioSource), typeof(DemolitionOne)).GetComponent<DemolitionOne>();
 						one.timeBeforeExplode = 0.5f;
@@ -123,7 +124,12 @@ namespace Example
 				case 27:
 					var pedes = Under(mission, "Pedestrians");
 					var walk = Path("PedesPath", 2);
-					for (int i = 1; i <= 3; i++) AiCar("Pedestrian" + i, new Vector3(-10 + 10 * i, 0, 50), walk).transform.parent = pedes.transform;
+					for (int i = 1; i <= 3; i++)
+					{
+						var walker = AiCar("Pedestrian" + i, new Vector3(-10 + 10 * i, 0, 50), walk);
+						walker.transform.parent = pedes.transform;
+						walker.GetComponent<AIMain>().canExplose = true; // knocked down when hit
+					}
 					mission.AddComponent<PedesMain>();
 					break;
 				case 29:
@@ -131,7 +137,7 @@ namespace Example
 					mission.AddComponent<AudioSource>();
 					dodge.balloonExplode = BallonExplode();
 					var wrongWay = Path("AIPath", 2);
-					for (int i = 1; i <= 3; i++) AiCar("AI" + i, new Vector3(0, 0, 50 * i), wrongWay);
+					for (int i = 1; i <= 3; i++) AiCar("AI" + i, new Vector3(0, 0, 50 * i), wrongWay).GetComponent<AIMain>().canExplose = true;
 					break;
 			}
 			return true;
@@ -157,7 +163,7 @@ namespace Example
 		static Transform BallonExplode()
 		{
 			var p = Engine.Prefab("BallonExplode");
-			p.AddComponent<AudioSource>(); p.AddComponent<BallonExplode>();
+			p.AddComponent<AudioSource>(); p.AddComponent<Rigidbody>(); p.AddComponent<BallonExplode>();
 			return p.transform;
 		}
 
@@ -207,6 +213,7 @@ namespace Example
 			ai.rigidbody.useGravity = false;
 			ai.transform.position = new Vector3(0, 10, 10);
 			ai.GetComponent<FollowMe>().myBeacon = beacon;
+			ai.GetComponent<FollowMe>().DistanceFailed = Config.currentMISSION.opt2 + 2;
 			ai.GetComponent<HeliScratch>().myAudio = ai.audio;
 			var model = Under(ai, "AIModele");
 			Under(model, "ai_pale1", typeof(HeliRotateY));

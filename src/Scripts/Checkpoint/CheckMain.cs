@@ -116,7 +116,7 @@ public class CheckMain : MonoBehaviour {
 					myWinLostGui.ShowResultBox(true,Config.winNbStar,Config.winScore);
 
 				} else if (Config.currentMISSION.opt1==3) {
-					if (myetoile<=Config.currentMISSION.star2) {
+					if (myetoile<=Config.currentMISSION.star3) {
 						Config.winNbStar=3;
 					} else if (myetoile<=Config.currentMISSION.star2) {
 						Config.winNbStar=2;
