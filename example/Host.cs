@@ -110,7 +110,7 @@ namespace Example
 		public static string Output()
 		{
 			var sb = new StringBuilder();
-			foreach (var r in Engine.Reports.Where(r => !r.StartsWith("log analytics"))) sb.Append("* ").AppendLine(r);
+			foreach (var r in Engine.Reports) sb.Append("* ").AppendLine(r);
 			Engine.Reports.Clear();
 			sb.AppendLine("[" + Engine.Level + (Engine.Level != null && Engine.Level.ToLower() != "menu" ? " step " + Config.Step : "") + "]");
 			Engine.Drawing last = null;

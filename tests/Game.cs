@@ -20,9 +20,8 @@ public static class Game
 	public static string Mission(int index, bool skipIntro = true)
 	{
 		((Menu)GameObject.Find("Camera").GetComponent(typeof(Menu))).launchMission(index);
-		Play("wait 4");
-		string go = Play("click 716 396");
-		return skipIntro ? Play("key Escape", "wait 1.5") : go;
+		string run = Play("wait 4", "click 716 396");
+		return skipIntro ? run + Play("key Escape", "wait 1.5") : run;
 	}
 
 	public static T Find<T>(string name) where T : Component { return (T)GameObject.Find(name).GetComponent(typeof(T)); }

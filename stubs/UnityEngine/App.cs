@@ -82,17 +82,32 @@ namespace UnityEngine
 
 	public class WWW
 	{
-		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+		static HttpClient client;
+		static string clientProxy;
+		// HTTP_PROXY read at each request, so that a run can point the game's servers at this machine
+		static HttpClient Client()
+		{
+			string proxy = Environment.GetEnvironmentVariable("HTTP_PROXY");
+			if (client == null || proxy != clientProxy)
+			{
+				clientProxy = proxy;
+				var handler = new HttpClientHandler();
+				if (!string.IsNullOrEmpty(proxy)) handler.Proxy = new System.Net.WebProxy(proxy);
+				client = new HttpClient(handler) { Timeout = TimeSpan.FromSeconds(10) };
+			}
+			return client;
+		}
 		internal Task task;
 		string url, body, err;
 		public WWW(string url)
 		{
 			this.url = url;
+			var http = Client();
 			task = Task.Run(async () =>
 			{
 				try
 				{
-					var r = await client.GetAsync(url);
+					var r = await http.GetAsync(url);
 					body = await r.Content.ReadAsStringAsync();
 					if (!r.IsSuccessStatusCode) err = (int)r.StatusCode + " " + r.ReasonPhrase;
 				}
