@@ -12,8 +12,11 @@ namespace Example
 		public static bool Build(OneMission m)
 		{
 			mission = New("Mission");
+			bool plane = Planes.Mains.ContainsKey(m.Scene);
 			var cars = new List<GameObject>();
-			for (int i = 0; i < (m.Type == 0 ? 3 : 1); i++) cars.Add(Car("Player", 8, typeof(MyAircraft), typeof(InputClavier), typeof(InputTactil), typeof(InputGyro), typeof(PlayerMove), typeof(CarPhysics), typeof(FlipHelper), typeof(Klaxon)));
+			var rig = new List<Type> { typeof(MyAircraft), typeof(InputClavier), typeof(InputTactil), typeof(InputGyro), typeof(PlayerMove), typeof(CarPhysics) };
+			if (!plane) rig.AddRange(new[] { typeof(FlipHelper), typeof(Klaxon) });
+			for (int i = 0; i < (m.Type == 0 && !plane ? 3 : 1); i++) cars.Add(Car("Player", 8, rig.ToArray()));
 			player = cars[0];
 			foreach (var car in cars)
 			{
@@ -26,7 +29,7 @@ namespace Example
 				gyro.gyro1.red = Under(gyro.gyro1.gameObject, "Red", typeof(LensFlare)).GetComponent<LensFlare>();
 				gyro.audioSiren = Under(car, "Siren", typeof(AudioSource), typeof(Siren)).GetComponent<Siren>();
 				Under(car, "PlayerBody").layer = 10;
-				if (m.Type == 0) car.SetActive(false);
+				if (m.Type == 0 && !plane) car.SetActive(false);
 			}
 
 			var cam = New("Main Camera", typeof(AudioSource), typeof(Camera), typeof(Write), typeof(CameraMove), typeof(MusicFond), typeof(IntroCam));
@@ -43,9 +46,10 @@ namespace Example
 			box.starTextureOn = Resources.Load("img/staron") as Texture; box.starTextureOff = Resources.Load("img/staroff") as Texture;
 			box.boxCompleteBackground = Resources.Load("img/boxresult") as Texture;
 			New("PauseBox", typeof(PauseGui)).GetComponent<PauseGui>().boxBg = Resources.Load("img/boxpause") as Texture;
-			New("GuiControl", typeof(ManageGUI), typeof(ToolBoard), typeof(ToolSpeed));
+			var gui = New("GuiControl", typeof(ManageGUI));
+			if (!plane) { gui.AddComponent<ToolBoard>(); gui.AddComponent<ToolSpeed>(); }
 			New("AllControls");
-			Under(New("LeftPad", typeof(GUITexture), typeof(GuiPadVertical)), "MobilePad", typeof(GUITexture));
+			Under(New("LeftPad", typeof(GUITexture), typeof(GuiPadVertical), typeof(GuiPadThrotle)), "MobilePad", typeof(GUITexture));
 			Under(New("RightPad", typeof(GUITexture), typeof(GuiPadHorizontale)), "MobilePad", typeof(GUITexture));
 			New("SteerPad", typeof(GUITexture), typeof(GuiSteerWheel));
 			New("CenterPad", typeof(GUITexture), typeof(GuiPad));
@@ -57,12 +61,21 @@ namespace Example
 			var beacon = New("Beacon", typeof(Beacon));
 			beacon.transform.position = new Vector3(0, 0, 200);
 			Under(beacon, "Ring", typeof(BeaconRing));
-			var pad = New("Pad", typeof(Clignote));
-			pad.transform.position = new Vector3(0, 0, 200);
-			Under(pad, "PadLight", typeof(Renderer));
 			Thing("Water", 4).transform.position = new Vector3(-50, 0, 0);
-			if (m.Type == 22 || m.Type == 23 || m.Type == 30) Under(pad, "PadEnd", typeof(EndMission));
-			else pad.AddComponent<Endmission2>();
+			if (m.Scene != "AirCheckMain") // without a pad, the air checklist ends at the beacon
+			{
+				var pad = New("Pad", typeof(Clignote));
+				pad.transform.position = new Vector3(0, 0, 200);
+				Under(pad, "PadLight", typeof(Renderer));
+				if (m.Type == 22 || m.Type == 23 || m.Type == 30 || m.Type == 4 || m.Type == 7) Under(pad, "PadEnd", typeof(EndMission));
+				else pad.AddComponent<Endmission2>();
+			}
+			if (plane)
+			{
+				Planes.Aircraft(player);
+				Planes.Parts(mission, beacon, m.Scene);
+				return true;
+			}
 
 			switch (m.Type)
 			{

@@ -111,9 +111,9 @@ namespace UnityEngine
 			foreach (var s in b.components.OfType<MonoBehaviour>().ToList()) Send(s, m, ca);
 		}
 		/// <summary>Collision ("Enter", "Stay" or "Exit") between two objects, sent to the scripts of both.</summary>
-		public static void Collide(GameObject a, GameObject b, string stage, Vector3 relativeVelocity)
+		public static void Collide(GameObject a, GameObject b, string stage, Vector3 relativeVelocity, Collider part = null)
 		{
-			var ca = a.GetComponent<Collider>() ?? a.AddComponent<BoxCollider>();
+			var ca = part ?? a.GetComponent<Collider>() ?? a.AddComponent<BoxCollider>(); // part: which collider of a touched
 			var cb = b.GetComponent<Collider>() ?? b.AddComponent<BoxCollider>();
 			var toA = new Collision { gameObject = b, collider = cb, relativeVelocity = relativeVelocity, contacts = new[] { new ContactPoint { thisCollider = ca, otherCollider = cb } } };
 			var toB = new Collision { gameObject = a, collider = ca, relativeVelocity = relativeVelocity, contacts = new[] { new ContactPoint { thisCollider = cb, otherCollider = ca } } };

@@ -102,10 +102,11 @@ namespace UnityEngine
 		{
 			var c = (Component)Activator.CreateInstance(type);
 			c.gameObject = this;
-			// as the inspector serializes them: public arrays, lists and strings are never null
+			// as the inspector serializes them: public arrays, lists, strings and curves are never null
 			foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
 				if (f.GetValue(c) == null && (f.FieldType.IsArray || f.FieldType == typeof(string) || (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>))))
 					f.SetValue(c, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : f.FieldType == typeof(string) ? "" : Activator.CreateInstance(f.FieldType));
+				else if (f.FieldType == typeof(AnimationCurve) && f.GetValue(c) == null) f.SetValue(c, new AnimationCurve());
 			components.Add(c);
 			if (inScene && activeInHierarchy) Engine.Send(c, "Awake");
 			if (inScene && activeInHierarchy && c is Behaviour b && b.enabled) Engine.Send(c, "OnEnable");

@@ -41,6 +41,11 @@ namespace UnityEngine
 			velocity = velocity * Math.Max(0, 1 - drag * dt);
 			angularVelocity = angularVelocity * Math.Max(0, 1 - angularDrag * dt);
 			transform.position = transform.position + velocity * dt;
+			if (transform.position.y < 0) // the ground holds what falls on it
+			{
+				transform.position = new Vector3(transform.position.x, 0, transform.position.z);
+				if (velocity.y < 0) velocity = new Vector3(velocity.x, 0, velocity.z);
+			}
 			float a = angularVelocity.magnitude;
 			if (a > 1e-6f) transform.rotation = Quaternion.AngleAxis(a * dt * Mathf.Rad2Deg, angularVelocity) * transform.rotation;
 		}

@@ -227,6 +227,7 @@ public class AircraftPhysics : MonoBehaviour {
 	}
 	
 	void Start () {
+		myThrottlePad.StartMe();
 		if(Config.currentMISSION.BeginWater){
 			SwitchWater();
 		}

@@ -58,6 +58,10 @@ public class EndMission : MonoBehaviour {
 				((TransportMain)myMission.GetComponent(typeof(TransportMain))).missionOK();
 			else if(Config.currentMISSION.Type == 30)
 				((DemolitionCount)myMission.GetComponent(typeof(DemolitionCount))).missionOK();
+			else if(Config.currentMISSION.Type == 4)
+				((LandingMain)myMission.GetComponent(typeof(LandingMain))).missionOK();
+			else if(Config.currentMISSION.Type == 7)
+				((PubMain)myMission.GetComponent(typeof(PubMain))).missionOK();
 
 			Config.Step = 2;
 			myWinLostGui.ShowResultBox(true, Config.winNbStar,Config.winScore);

@@ -98,6 +98,12 @@ public class EngineBreakMain : MonoBehaviour {
 			Invoke("ForceRoll",0.4f);
 	}
 	
+	private void ForceRoll()
+	{
+		// without the engine the aircraft rolls to one side, as in a gust
+		myAirCraft.Roll = Utils.nbRandomSens() * 0.47f;
+	}
+	
 	private void StepLoosePropModele()
 	{
 		audioDetach.Play();

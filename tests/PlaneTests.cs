@@ -1,0 +1,272 @@
+using UnityEngine;
+using Xunit;
+
+// the RC-plane scripts: the host builds a plane scene named after its mission main
+public class PlaneTests
+{
+	static AircraftPhysics Plane(string main, int type, float star3 = 2, float star2 = 1, float opt1 = 0, float initSpeed = 0)
+	{
+		Game.Start();
+		Config.currentMISSION = new OneMission { Type = type, Scene = main, star3 = star3, star2 = star2, opt1 = opt1, initSpeed = initSpeed };
+		Engine.Load(main);
+		Game.Play("key Escape", "wait 1.2", "axis Vertical 1", "wait 0.02", "axis Vertical 0"); // intro skipped; the first throttle starts it
+		Assert.Equal(Config.stepInGame, Config.Step);
+		return Game.Find<AircraftPhysics>("Player");
+	}
+	static T MissionMain<T>() where T : Component { return Game.Find<T>("Mission"); }
+	static Transform T(string name) { return GameObject.Find(name).transform; }
+	static string Wait(float s) { return Game.Play("wait " + s); }
+	static void Attitude(AircraftPhysics p, params Vector3[] angles) { foreach (var a in angles) { p.transform.eulerAngles = a; Engine.Frame(); } }
+	static void Park(AircraftPhysics p, string near) // still, by that object
+	{
+		p.Thrust = 0; p.Pitch = 0;
+		p.rigidbody.velocity = Vector3.zero;
+		p.transform.position = T(near).position + new Vector3(5, 0, 5);
+	}
+
+	[Fact]
+	public void ThrustTakesOffAndACrashExplodesTheAircraft()
+	{
+		var p = Plane("FFMain", 0);
+		p.Thrust = 1; p.Pitch = -1;
+		Wait(8);
+		Assert.Equal(AircraftPhysics.StatusEnum.Fly, p.Status);
+		Assert.True(p.vitesseSpeed > p.GROUND_TAKEOFF_SPEED);
+		Engine.Collide(p.gameObject, GameObject.Find("Limite"), "Enter", new Vector3(0, 0, 30));
+		Assert.Equal(Config.stepFinFailed, Config.Step);
+		Assert.True(GameObject.Find("OriginFuselage") == null); // broken in pieces
+		Assert.Contains("\"Mission  Failed\"", Wait(1));
+	}
+
+	[Fact]
+	public void BrakesOnTheGroundCutTheThrustAndLandingOnTheWheelsGoesBackToGround()
+	{
+		var p = Plane("FFMain", 0);
+		p.Thrust = 1;
+		Wait(1);
+		Assert.True(p.BreaksOnOff(true));
+		Wait(0.1f);
+		Assert.Equal(0, p.Thrust);
+		p.Breaks = false; p.Thrust = 1; p.Pitch = -1;
+		Wait(8);
+		Assert.False(p.BreaksOnOff(true)); // no brakes in the air
+		Wait(2);
+		p.FrontWheel.isGrounded = true;
+		Engine.Collide(p.gameObject, GameObject.Find("Water"), "Enter", new Vector3(0, -1, 3), p.FrontWheel);
+		Assert.Equal(AircraftPhysics.StatusEnum.Water, p.Status); // touched down on the water
+		Assert.Equal(Config.stepInGame, Config.Step);
+	}
+
+	[Fact]
+	public void OutOfBoundsForFifteenSecondsLosesTheAircraft()
+	{
+		var p = Plane("FFMain", 0);
+		Assert.Contains("\"!! Signal out of range !!\"", Game.Play("enter Limite"));
+		Wait(15.5f);
+		Assert.Equal("Aircraft out of control...", Game.Find<Write>("Main Camera").failedExplication);
+	}
+
+	[Fact]
+	public void FreeFlightEndsStoppedByTheBeacon()
+	{
+		var p = Plane("FFMain", 0);
+		Park(p, "Beacon");
+		Assert.Contains("\"Mission  Completed !\"", Wait(3));
+		Assert.Equal(3, Config.winNbStar);
+	}
+
+	[Theory]
+	[InlineData("LoopMain", 9)]
+	[InlineData("RollMain", 10)]
+	public void AerobaticsCountTwoManeuversAfterTakeOff(string main, int type)
+	{
+		var p = Plane(main, type);
+		p.Thrust = 1; p.Pitch = -1;
+		Wait(10);
+		Assert.Equal(AircraftPhysics.StatusEnum.Fly, p.Status);
+		Wait(1);
+		var loop = new[] { new Vector3(-60, 0, 0), new Vector3(-20, 0, 0), new Vector3(60, 0, 0), new Vector3(20, 0, 0) };
+		var roll = new[] { new Vector3(0, 0, -90), new Vector3(0, 0, -170), new Vector3(0, 0, 170), new Vector3(0, 0, 90), new Vector3(0, 0, 10) };
+		Attitude(p, main == "LoopMain" ? loop : roll);
+		Assert.Equal(1, Config.currentScore);
+		Wait(3.1f);
+		Attitude(p, main == "LoopMain" ? new[] { loop[2], loop[3], loop[0], loop[1] } : roll);
+		Assert.Equal(2, Config.currentScore);
+		Assert.Contains("\"Mission  Completed !\"", Wait(6));
+		Assert.Equal(3, Config.winNbStar);
+	}
+
+	[Fact]
+	public void SpinCountsTheSpinsInARow()
+	{
+		var p = Plane("SpinMain", 13, star3: 3, star2: 2, initSpeed: 0.8f);
+		Wait(4.1f);
+		p.transform.position = new Vector3(0, 220, 0);
+		Wait(0.1f + 3.1f);
+		var spin = new[] { new Vector3(30, 0, 90), new Vector3(30, 0, 170), new Vector3(30, 0, -170), new Vector3(30, 0, -90), new Vector3(30, 0, -40) };
+		Attitude(p, spin); // the first one shows the way
+		Wait(3.1f);
+		Attitude(p, spin); Attitude(p, spin);
+		Attitude(p, new Vector3(0, 0, 0)); // out of the dive: done
+		Wait(6);
+		Assert.Equal(2, Config.winNbStar);
+	}
+
+	[Fact]
+	public void SkywritingAnEightOfTwoLoopsWithFullPitch()
+	{
+		var p = Plane("Skywriting", 15, star3: 3, star2: 2);
+		p.Pitch = -1;
+		Attitude(p, new Vector3(-60, 0, 0), new Vector3(-20, 0, 0), new Vector3(60, 0, 0), new Vector3(20, 0, 0));
+		p.Pitch = 1;
+		Attitude(p, new Vector3(60, 0, 0), new Vector3(20, 0, 0), new Vector3(-60, 0, 0), new Vector3(-20, 0, 0));
+		Assert.Contains("\"Mission  Completed !\"", Wait(6));
+		Assert.Equal(3, Config.winNbStar);
+	}
+
+	[Theory]
+	[InlineData("TutoPa47", 12, "TutoPa47Star")]
+	[InlineData("CarrierMain", 16, "CarrierStar")]
+	public void LandingByTheBeaconCountsTheStarsPickedUp(string main, int type, string star)
+	{
+		var p = Plane(main, type);
+		Game.Play("enter " + star);
+		Park(p, "Beacon");
+		Wait(3);
+		Assert.Equal(1, Config.currentScore);
+		Assert.Equal(2, Config.winNbStar);
+	}
+
+	[Theory]
+	[InlineData("UpsideCheck", 14)]
+	[InlineData("AirCheckMain", 11)]
+	public void RingsInOrderThenTheBeacon(string main, int type)
+	{
+		var p = Plane(main, type, star3: 1, star2: 1);
+		Game.Play("enter " + (type == 14 ? "UpsideCheckStar" : "AirCheckStar"), "enter Ring1");
+		if (type == 14)
+		{
+			Game.Find<AirCheckWarn>("Ring2").UpsideDown = true;
+			Game.Play("enter Ring2"); // upright: refused
+			p.transform.eulerAngles = new Vector3(0, 0, 180);
+		}
+		Game.Play("enter Ring2");
+		Park(p, "Beacon");
+		Assert.Contains("\"Mission  Completed !\"", Wait(3));
+		Assert.Equal(3, Config.winNbStar);
+	}
+
+	[Fact]
+	public void BirdsFrightenedThenThePad()
+	{
+		var p = Plane("BirdExt", 19, star3: 60, star2: 90);
+		foreach (int i in new[] { 1, 2, 3, 4, 5 }) { p.transform.position = T("Bird" + i).position; Wait(0.1f); }
+		Assert.Equal(5, Config.currentScore);
+		Game.Play("enter Pad");
+		Assert.Contains("\"Mission  Completed !\"", Wait(3));
+		Assert.Equal(3, Config.winNbStar);
+	}
+
+	[Fact]
+	public void WaterLandingAfterTheGearIsLost()
+	{
+		var p = Plane("WaterlandMain", 1);
+		Wait(10);
+		Assert.Contains("Find a way to emergency landing", Wait(12));
+		Assert.Equal(1, Time.timeScale);
+		p.Thrust = 1; p.Pitch = -1;
+		Wait(6);
+		p.FrontWheel.isGrounded = true; // touches down on its float
+		Engine.Collide(p.gameObject, GameObject.Find("Water"), "Enter", new Vector3(0, -1, 2), p.FrontWheel);
+		Park(p, "Water");
+		Assert.Contains("\"Mission  Completed !\"", Wait(3));
+	}
+
+	[Fact]
+	public void WaterBomberPutsOutTheFires()
+	{
+		var p = Plane("CanadairMain", 17);
+		p.Thrust = 1; p.Pitch = -1;
+		Wait(8);
+		var main = MissionMain<CanadairMain>();
+		main.FillwaterCL = 1;
+		Assert.True(main.ActionBT()); // open the hatch
+		Game.Play("enter Fire1 by WaterFall", "enter Fire2 by WaterFall", "wait 1.2");
+		Assert.Equal(0, Game.Find<CanadairFire>("Fire2").isLife);
+		Game.Play("enter CanadairStar");
+		Park(p, "Beacon");
+		Assert.Contains("\"Mission  Completed !\"", Wait(4));
+	}
+
+	[Fact]
+	public void EngineFailureRollsTheAircraftAndEndsStopped()
+	{
+		var p = Plane("EngineBreakMain", 6);
+		MissionMain<EngineBreakMain>().PropFast = null; // single engine
+		p.Thrust = 1; p.Pitch = -1;
+		Wait(10.1f);
+		Assert.Equal(Config.stepSlowMotion, Config.Step);
+		Wait(10);
+		Assert.True(p.DisableThrust);
+		Wait(0.5f);
+		Assert.NotEqual(0, p.Roll); // forced roll
+		Park(p, "Beacon");
+		Assert.Contains("\"Mission  Completed !\"", Wait(2));
+	}
+
+	[Fact]
+	public void TakeOffScoresTheSpeedAtTheLastCheckpoint()
+	{
+		var p = Plane("TakeoffMain", 3, star3: 20, star2: 30);
+		p.Thrust = 1;
+		Wait(2);
+		Assert.True(p.Status == AircraftPhysics.StatusEnum.Ground && p.DisableFly);
+		Game.Play("enter TakeoffZone", "enter firstCheck");
+		Assert.Contains("\"Mission  Completed !\"", Wait(3));
+		Assert.Equal(3, Config.winNbStar);
+	}
+
+	[Theory]
+	[InlineData("LandingMain", 4)]
+	[InlineData("PubMain", 7)]
+	public void LandingAndBannerEndOnThePad(string main, int type)
+	{
+		var p = Plane(main, type, star3: 1, star2: 0);
+		if (type == 4) { Game.Play("enter LandingZone"); Assert.Contains("Now press the BRAKE", Wait(0.1f)); }
+		else Game.Play("enter firstCheck", "enter PubStar");
+		Game.Play("enter PadEnd", "wait 1.5");
+		Assert.Contains("\"Mission  Completed !\"", Wait(3));
+		Assert.Equal(type == 4 ? 3 : 3, Config.winNbStar);
+	}
+
+	[Theory]
+	[InlineData("RazmotteMain", 20)]
+	[InlineData("TempeteMain", 21)]
+	public void LowLevelAndStormFailOnTheGroundBeforeTheRunway(string main, int type)
+	{
+		var p = Plane(main, type, opt1: 30, initSpeed: 0.8f); // begins in the air
+		Wait(2);
+		Assert.Equal(AircraftPhysics.StatusEnum.Fly, p.Status);
+		p.FrontWheel.isGrounded = true;
+		Engine.Collide(p.gameObject, GameObject.Find("Mission"), "Enter", new Vector3(0, -1, 2), p.FrontWheel);
+		Wait(0.1f);
+		Assert.Equal(Config.stepFinFailed, Config.Step);
+		Assert.Contains("before the runway", Game.Find<Write>("Main Camera").failedExplication);
+	}
+
+	[Fact]
+	public void SideCamHandsTheCameraOverAndBack()
+	{
+		Plane("FFMain", 0);
+		var side = GameObject.Find("Mission").AddComponent<SideCam>();
+		Example.Planes.Hand(side);
+		bool back = false;
+		side.StartSideCam(() => back = true);
+		Assert.False(Camera.main.enabled);
+		Wait(3);
+		Assert.True(Vector3.Distance(side.slowCam.position, side.targetCam.position) < 0.01f);
+		side.EndSideCam();
+		Wait(3);
+		Assert.True(back && Camera.main.enabled);
+	}
+}
