@@ -35,6 +35,9 @@ namespace Example
 			New("WatterPlane", typeof(ParticleEmitter));
 			Hand(p.AddComponent<AircraftPhysics>());
 			Hand(p.AddComponent<Ombre>());
+			New("Blob", typeof(BlobProjector)).GetComponent<BlobProjector>().Target = p.transform;
+			New("Ball", typeof(AudioSource), typeof(Rigidbody), typeof(BallImpact)).layer = 9;
+			New("Can", typeof(AudioSource), typeof(Rigidbody), typeof(CanImpact), typeof(CanMove)).layer = 9;
 			var a = p.GetComponent<AircraftPhysics>();
 			a.FrontWheel.tag = "WheelF";
 			a.THRUST_DECROCHE_CURVE = new AnimationCurve(new Vector2(0, 1), new Vector2(0.5f, 0)); // stalls when slow
@@ -75,6 +78,7 @@ namespace Example
 			var c = mission.GetComponent(typeof(InitGame).Assembly.GetType(main)) ?? mission.AddComponent(typeof(InitGame).Assembly.GetType(main));
 			mission.Get<AudioSource>();
 			Hand(c);
+			if (c is PubMain pub) pub.myFlag.gameObject.AddComponent<PubCloth>();
 			foreach (var t in Mains[main]) Under(mission, t.Name, typeof(BoxCollider), t);
 		}
 

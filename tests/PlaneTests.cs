@@ -270,3 +270,46 @@ public class PlaneTests
 		Assert.True(back && Camera.main.enabled);
 	}
 }
+
+public class PlaneSceneTests
+{
+	[Fact]
+	public void ShadowBlobBannerAndCansFollowThePlane()
+	{
+		Game.Start();
+		Config.currentMISSION = new OneMission { Type = 7, Scene = "PubMain" };
+		Engine.Load("PubMain");
+		Game.Play("key Escape", "wait 1.2", "axis Vertical 1", "wait 0.02", "axis Vertical 0");
+		var plane = GameObject.Find("Player").transform;
+		plane.position = new Vector3(10, 5, 20);
+		Game.Play("wait 0.1");
+		Assert.Equal(plane.position.y + 50, GameObject.Find("Blob").transform.position.y, 1); // the blob projector above the plane
+		Assert.True(Game.Find<AudioProp>("myAudioProp").AudioLoopProp.isPlaying); // engine sound loop after 1 s
+		Game.Play("enter Can");
+		Assert.True(GameObject.Find("Can").audio.isPlaying);
+		Game.Play("hit Ball");
+		Assert.True(GameObject.Find("Ball").audio.isPlaying);
+		var flag = Game.Find<InteractiveCloth>("myFlag");
+		Game.Play("key Escape"); // pause: the banner cloth stops
+		Assert.False(flag.enabled);
+		Game.Play("key Escape");
+		Assert.True(flag.enabled);
+	}
+}
+
+public class Param2PointTests
+{
+	[Fact]
+	public void AngleIsPositiveToTheRightOfTheHeadingAsTheArrowTurns()
+	{
+		var p = new Param2Point();
+		p.calculParam(Vector3.zero, new Vector3(10, 4, 10), 0);
+		Assert.Equal(45, p.angleXZ, 2);
+		Assert.Equal(4, p.distanceY, 2);
+		p.calculParam(Vector3.zero, new Vector3(10, 0, 10), 90);
+		Assert.Equal(-45, p.angleXZ, 2);
+		p.calculParam(Vector3.zero, new Vector3(0, 0, -10), 170); // behind: the short way
+		Assert.Equal(10, p.angleXZ, 2);
+		Assert.Equal(10, p.maxDistance(), 2);
+	}
+}
