@@ -6,6 +6,9 @@ using UnityEngine;
 
 public static class Game
 {
+	public const string NoServer = "http://127.0.0.1:9"; // nothing listens there: no request leaves this machine
+	static Game() { Environment.SetEnvironmentVariable("HTTP_PROXY", NoServer); }
+
 	public static string Start(bool keepPrefs = false, RuntimePlatform platform = RuntimePlatform.WindowsPlayer)
 	{
 		string file = Path.Combine(Path.GetTempPath(), "policecar-test.prefs");

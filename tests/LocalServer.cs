@@ -29,5 +29,5 @@ public sealed class LocalServer : IDisposable
 		});
 	}
 
-	public void Dispose() { Environment.SetEnvironmentVariable("HTTP_PROXY", null); listener.Stop(); }
+	public void Dispose() { Environment.SetEnvironmentVariable("HTTP_PROXY", Game.NoServer); listener.Stop(); }
 }
