@@ -5,7 +5,6 @@
 using System.Globalization;
 using System.Text;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 namespace Example
 {

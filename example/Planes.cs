@@ -46,6 +46,7 @@ namespace Example
 		public static void Parts(GameObject mission, GameObject beaconObject, string main)
 		{
 			beacon = beaconObject;
+			var c = mission.AddComponent(typeof(InitGame).Assembly.GetType(main));
 			if (main == "UpsideCheck" || main == "AirCheckMain")
 			{
 				AirCheckWarn last = null;
@@ -59,7 +60,7 @@ namespace Example
 				var three = Under(mission, "Ring1Star3", typeof(BoxCollider), typeof(AirCheckWarn3Star));
 				Under(three, "torus", typeof(Renderer));
 				last.have3StarEquivalent = three.GetComponent<AirCheckWarn3Star>();
-				mission.AddComponent(typeof(InitGame).Assembly.GetType(main)).GetType().GetField("myFristCheck").SetValue(mission.GetComponent(typeof(InitGame).Assembly.GetType(main)), last);
+				c.GetType().GetField("myFristCheck").SetValue(c, last);
 			}
 			if (main == "CanadairMain")
 			{
@@ -75,7 +76,6 @@ namespace Example
 				}
 			if (main == "TakeoffMain")
 				Under(Under(mission, "Runway"), "TakeoffZone", typeof(BoxCollider), typeof(TakeoffZone));
-			var c = mission.GetComponent(typeof(InitGame).Assembly.GetType(main)) ?? mission.AddComponent(typeof(InitGame).Assembly.GetType(main));
 			mission.Get<AudioSource>();
 			Hand(c);
 			if (c is PubMain pub) pub.myFlag.gameObject.AddComponent<PubCloth>();

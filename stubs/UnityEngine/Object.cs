@@ -90,7 +90,6 @@ namespace UnityEngine
 		public bool CompareTag(string tag) { return this.tag == tag; }
 		public static GameObject Find(string name)
 		{
-			if (name.Contains('/')) { var parts = name.Split('/'); var t = Find(parts[0])?.transform; for (int i = 1; t != null && i < parts.Length; i++) t = t.Find(parts[i]); return t?.gameObject; }
 			return Engine.Scene.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		}
 		public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c)); }
