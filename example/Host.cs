@@ -1,7 +1,8 @@
 // The host: builds the scenes that Unity would load (only the objects the scripts find or are
 // handed) and drives frames from typed lines: click X Y, key Escape, axis NAME V, button NAME,
 // wait S, enter NAME, exit NAME, hit NAME (by OTHER: not the Player), pause on|off,
-// touch X Y (held), release, tilt X Y Z.
+// touch X Y (held), release, tilt X Y Z, level NAME TYPE [STAR3 STAR2 OPT1 INITSPEED],
+// plane Thrust|Pitch|Roll V, plane Breaks on|off.
 using System.Globalization;
 using System.Text;
 using UnityEngine;
@@ -73,6 +74,7 @@ namespace Example
 			var w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (w.Length == 0) return "";
 			float F(int i) => float.Parse(w[i], CultureInfo.InvariantCulture);
+			float Opt(int i) => w.Length > i ? F(i) : 0;
 			int by = Array.IndexOf(w, "by");
 			GameObject Named(string n) => GameObject.Find(n) ?? throw new ArgumentException("no object " + n);
 			GameObject Obj(int i) => Named(string.Join(" ", w.Skip(i).Take((by < 0 ? w.Length : by) - i)));
@@ -97,6 +99,17 @@ namespace Example
 					case "exit": Engine.Trigger(Other(), Obj(1), false); break;
 					case "hit": Engine.Collide(Other(), Obj(1), "Enter", new Vector3(0, 0, 5)); break;
 					case "pause": Engine.ApplicationPause(w[1] == "on"); break;
+					case "level": // a scene that no catalogue mission loads, with its rules
+						Config.currentMISSION = new OneMission { Scene = w[1], Type = (int)F(2), star3 = Opt(3), star2 = Opt(4), opt1 = Opt(5), initSpeed = Opt(6) };
+						Engine.Load(w[1]); break;
+					case "plane": // the aircraft's inputs
+						var craft = Named("Player").GetComponent<AircraftPhysics>() ?? throw new ArgumentException("no aircraft");
+						if (w[1] == "Thrust") craft.Thrust = F(2);
+						else if (w[1] == "Pitch") craft.Pitch = F(2);
+						else if (w[1] == "Roll") craft.Roll = F(2);
+						else if (w[1] == "Breaks") craft.Breaks = w[2] == "on";
+						else throw new ArgumentException("no input " + w[1]);
+						break;
 					default: return "unknown line: " + line + "\n";
 				}
 			}

@@ -12,7 +12,7 @@ namespace Example
 		public static bool Build(OneMission m)
 		{
 			mission = New("Mission");
-			bool plane = Planes.Mains.ContainsKey(m.Scene);
+			bool plane = Planes.Mains.ContainsKey(m.Scene), copter = m.Scene.StartsWith("FollowCopter");
 			var cars = new List<GameObject>();
 			var rig = new List<Type> { typeof(MyAircraft), typeof(InputClavier), typeof(InputTactil), typeof(InputGyro), typeof(PlayerMove), typeof(CarPhysics) };
 			if (!plane) rig.AddRange(new[] { typeof(FlipHelper), typeof(Klaxon) });
@@ -67,7 +67,8 @@ namespace Example
 				var pad = New("Pad", typeof(Clignote));
 				pad.transform.position = new Vector3(0, 0, 200);
 				Under(pad, "PadLight", typeof(Renderer));
-				if (m.Type == 22 || m.Type == 23 || m.Type == 30 || m.Type == 4 || m.Type == 7) Under(pad, "PadEnd", typeof(EndMission));
+				pad.GetComponent<Clignote>().isWarning = !(copter || m.Type == 5 || m.Type == 23 || m.Type == 7 || m.Type == 19); // the mission main arms it
+				if (copter || m.Type == 22 || m.Type == 23 || m.Type == 30 || m.Type == 4 || m.Type == 7 || m.Type == 19) Under(pad, "PadEnd", typeof(EndMission));
 				else pad.AddComponent<Endmission2>();
 			}
 			if (plane)
@@ -82,6 +83,12 @@ namespace Example
 				case 0:
 					mission.AddComponent<FreeMode>().allCars = cars.ToArray();
 					break;
+				case 23:
+					mission.AddComponent<TransportMain>();
+					goto case 5;
+				case 28:
+					mission.AddComponent<SurviveMain>();
+					break;
 				case 5:
 					var checkMain = mission.AddComponent<CheckMain>();
 					New("MAP2", typeof(AudioSource));
@@ -91,7 +98,7 @@ namespace Example
 					if (m.opt1 == 2) Thing("Border", 0).tag = "Border";
 					break;
 				case 8:
-					if (m.Scene.StartsWith("FollowCopter")) Copter(beacon);
+					if (copter) Copter(beacon);
 					else
 					{
 						var follow = mission.AddComponent<FollowCar>();
@@ -181,7 +188,7 @@ namespace Example
 		}
 
 		// checkpoints in a chain under the mission main, 50 m apart
-		static CheckWarn Gates(GameObject parent, int n)
+		public static CheckWarn Gates(GameObject parent, int n)
 		{
 			CheckWarn first = null, last = null;
 			for (int i = 1; i <= n; i++)

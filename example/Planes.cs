@@ -56,10 +56,13 @@ namespace Example
 					Under(ring, "torus", typeof(Renderer)); Under(ring, "inside");
 					ring.GetComponent<AirCheckWarn>().myNextCheck = last;
 					last = ring.GetComponent<AirCheckWarn>();
+					if (i == 2) // its three-star twin: AirCheckMain starts only the first ring
+					{
+						var three = Under(mission, "Ring2Star3", typeof(BoxCollider), typeof(AirCheckWarn3Star));
+						Under(three, "torus", typeof(Renderer));
+						last.have3StarEquivalent = three.GetComponent<AirCheckWarn3Star>();
+					}
 				}
-				var three = Under(mission, "Ring1Star3", typeof(BoxCollider), typeof(AirCheckWarn3Star));
-				Under(three, "torus", typeof(Renderer));
-				last.have3StarEquivalent = three.GetComponent<AirCheckWarn3Star>();
 				c.GetType().GetField("myFristCheck").SetValue(c, last);
 			}
 			if (main == "CanadairMain")
@@ -76,6 +79,7 @@ namespace Example
 				}
 			if (main == "TakeoffMain")
 				Under(Under(mission, "Runway"), "TakeoffZone", typeof(BoxCollider), typeof(TakeoffZone));
+			if (c is PubMain banner) banner.firstCheck = Missions.Gates(mission, 2); // the side camera starts at the second
 			mission.Get<AudioSource>();
 			Hand(c);
 			if (c is PubMain pub) pub.myFlag.gameObject.AddComponent<PubCloth>();

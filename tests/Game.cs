@@ -7,7 +7,8 @@ using UnityEngine;
 public static class Game
 {
 	public const string NoServer = "http://127.0.0.1:9"; // nothing listens there: no request leaves this machine
-	static Game() { Environment.SetEnvironmentVariable("HTTP_PROXY", NoServer); }
+	[System.Runtime.CompilerServices.ModuleInitializer] // before any test and its listener
+	internal static void NoRequestLeaves() { Environment.SetEnvironmentVariable("HTTP_PROXY", NoServer); }
 
 	public static string Start(bool keepPrefs = false, RuntimePlatform platform = RuntimePlatform.WindowsPlayer)
 	{

@@ -71,14 +71,16 @@ public class MissionFlowTests
 	}
 
 	[Fact]
-	public void EveryThirdFailureAsksForAnInterstitialThatNeverLoads()
+	public void OnAndroidEveryThirdFailureAsksForAnInterstitialThatNeverLoadsAndAnalyticsLog()
 	{
 		Game.Start(platform: RuntimePlatform.Android);
 		Config.DEBUG = true;
-		Game.Mission(0);
+		Assert.Contains("* log analytics screen Mission 1", Game.Mission(0));
 		for (int i = 1; i <= 3; i++)
 		{
 			string failed = Game.Play("axis Vertical 1", "wait 0.2", "enter Water", "wait 3");
+			Assert.Contains("* log analytics event Mission Failed Level 1  0", failed);
+			Assert.DoesNotContain("showInterstitial", failed);
 			Assert.Equal(i == 3, failed.Contains("* log isInterstitielLoaded - False"));
 			Game.Play("axis Vertical 0", "click 344 420", "wait 1.5"); // Restart: no intro again
 		}

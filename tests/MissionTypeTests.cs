@@ -49,7 +49,8 @@ public class MissionTypeTests
 	{
 		Game.Start();
 		Game.Mission(4);
-		Game.Play("axis Vertical 1", "wait 0.1");
+		Game.Play("axis Vertical 1", "wait 0.1", "enter Pad", "wait 1");
+		Assert.Equal(Config.stepInGame, Config.Step); // the pad does not end the escort
 		Follow("AICar", 40, 20);
 		Assert.Contains("\"Mission  Completed !\"", Win());
 		Assert.Equal(2, Config.winNbStar); // star3 < 4 <= star2
@@ -76,13 +77,14 @@ public class MissionTypeTests
 	}
 
 	[Fact]
-	public void CopterChaseIsWonAtThePadAndLostWhenOutrun()
+	public void CopterChaseIsWonAtThePadOnlyAfterItsEndAndLostWhenOutrun()
 	{
 		Game.Start();
 		Game.Mission(2);
-		Game.Play("axis Vertical 1", "wait 0.1");
+		Game.Play("axis Vertical 1", "wait 1", "enter PadEnd", "wait 1.5", "exit PadEnd");
+		Assert.Equal(Config.stepInGame, Config.Step); // the pad waits for the end of the chase
 		Follow("AI", 30, 40);
-		Assert.Contains("Go to the parking Pad", Game.Play("enter Pad"));
+		Assert.Contains("Go to the parking Pad", Game.Play("enter PadEnd", "wait 1.5"));
 		Assert.Contains("\"Mission  Completed !\"", Win());
 		Assert.Equal(3, Config.winNbStar); // 3.75 <= star3
 
@@ -185,6 +187,20 @@ public class MissionTypeTests
 
 		Game.Play("click 344 420", "wait 1.5", "axis Vertical 1", "wait 51");
 		Assert.Equal(Config.stepFinFailed, Config.Step);
+	}
+
+	[Fact]
+	public void TransportAndSurviveEndOnThePadWithTheStarsOfTheirMissionMain()
+	{
+		Game.Start(); // no catalogue mission: the scenes are loaded by name
+		Game.Play("level Transport 23 3 2", "key Escape", "wait 1.5", "axis Vertical 1", "wait 0.5", "enter Gate1", "enter Gate2", "enter Gate3", "enter PadEnd", "wait 1.5");
+		Assert.Contains("\"Mission  Completed !\"", Win());
+		Assert.Equal(3, Config.winNbStar); // no ball lost
+
+		Game.Start();
+		Game.Play("level Survive 28 100 50", "key Escape", "wait 1.5", "axis Vertical 1", "wait 0.5", "enter Pad");
+		Assert.Contains("\"Mission  Completed !\"", Win());
+		Assert.Equal("100", Config.winScore); // life kept
 	}
 
 	[Fact]

@@ -7,9 +7,7 @@ public class PlaneTests
 	static AircraftPhysics Plane(string main, int type, float star3 = 2, float star2 = 1, float opt1 = 0, float initSpeed = 0)
 	{
 		Game.Start();
-		Config.currentMISSION = new OneMission { Type = type, Scene = main, star3 = star3, star2 = star2, opt1 = opt1, initSpeed = initSpeed };
-		Engine.Load(main);
-		Game.Play("key Escape", "wait 1.2", "axis Vertical 1", "wait 0.02", "axis Vertical 0"); // intro skipped; the first throttle starts it
+		Game.Play(FormattableString.Invariant($"level {main} {type} {star3} {star2} {opt1} {initSpeed}"), "key Escape", "wait 1.2", "axis Vertical 1", "wait 0.02", "axis Vertical 0"); // intro skipped; the first throttle starts it
 		Assert.Equal(Config.stepInGame, Config.Step);
 		return Game.Find<AircraftPhysics>("Player");
 	}
@@ -39,7 +37,7 @@ public class PlaneTests
 	}
 
 	[Fact]
-	public void BrakesOnTheGroundCutTheThrustAndLandingOnTheWheelsGoesBackToGround()
+	public void BrakesOnTheGroundCutTheThrustAndATouchDownOnTheWaterFloats()
 	{
 		var p = Plane("FFMain", 0);
 		p.Thrust = 1;
@@ -150,10 +148,11 @@ public class PlaneTests
 			Game.Play("enter Ring2"); // upright: refused
 			p.transform.eulerAngles = new Vector3(0, 0, 180);
 		}
-		Game.Play("enter Ring2");
+		Game.Play(type == 14 ? "enter Ring2" : "enter Ring2Star3"); // the checklist's three-star twin of the last ring
 		Park(p, "Beacon");
 		Assert.Contains("\"Mission  Completed !\"", Wait(3));
 		Assert.Equal(3, Config.winNbStar);
+		if (type == 11) Assert.Equal(1, MissionMain<AirCheckMain>().count3Star);
 	}
 
 	[Fact]
@@ -162,7 +161,7 @@ public class PlaneTests
 		var p = Plane("BirdExt", 19, star3: 60, star2: 90);
 		foreach (int i in new[] { 1, 2, 3, 4, 5 }) { p.transform.position = T("Bird" + i).position; Wait(0.1f); }
 		Assert.Equal(5, Config.currentScore);
-		Game.Play("enter Pad");
+		Game.Play("enter PadEnd", "wait 1.5");
 		Assert.Contains("\"Mission  Completed !\"", Wait(3));
 		Assert.Equal(3, Config.winNbStar);
 	}
@@ -233,10 +232,15 @@ public class PlaneTests
 	{
 		var p = Plane(main, type, star3: 1, star2: 0);
 		if (type == 4) { Game.Play("enter LandingZone"); Assert.Contains("Now press the BRAKE", Wait(0.1f)); }
-		else Game.Play("enter firstCheck", "enter PubStar");
+		else
+		{
+			Game.Play("enter PubStar", "enter PadEnd", "wait 1.5", "exit PadEnd");
+			Assert.Equal(Config.stepInGame, Config.Step); // the pad waits for the checkpoints
+			Assert.Contains("Time before normal cam", Game.Play("enter Gate1", "enter Gate2")); // side camera at the second
+		}
 		Game.Play("enter PadEnd", "wait 1.5");
 		Assert.Contains("\"Mission  Completed !\"", Wait(3));
-		Assert.Equal(type == 4 ? 3 : 3, Config.winNbStar);
+		Assert.Equal(3, Config.winNbStar);
 	}
 
 	[Theory]

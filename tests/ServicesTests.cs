@@ -47,18 +47,9 @@ public class ServicesTests
 	{
 		using var server = new LocalServer(new() { ["IAS.php"] = List.Substring(0, List.LastIndexOf("g3|")) });
 		Game.Start();
-		Assert.Null(Config.ias_image1);
+		Assert.Contains(server.Asked, u => u.Contains("IAS.php"));
+		Assert.Equal(2, IASPerso.allIAS.Count); // read, its own entry skipped
 		Assert.Equal("", Config.ias_url1);
-	}
-
-	[Fact]
-	public void OnAndroidAnalyticsLogAndNoAdIsEverLoaded()
-	{
-		Game.Start(platform: RuntimePlatform.Android);
-		Config.DEBUG = true;
-		string run = Game.Mission(0) + Game.Play("axis Vertical 1", "wait 0.2", "enter Water", "wait 3");
-		Assert.Contains("* log analytics screen Mission 1", run);
-		Assert.Contains("* log analytics event Mission Failed Level 1  0", run);
-		Assert.DoesNotContain("showInterstitial", run);
+		Assert.DoesNotContain(server.Asked, u => u.Contains("img")); // no picture asked for
 	}
 }

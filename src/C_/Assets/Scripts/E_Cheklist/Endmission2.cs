@@ -32,7 +32,7 @@ public class Endmission2 : MonoBehaviour {
 		{
 			((PedesMain)myMission.GetComponent(typeof(PedesMain))).missionOK();
 		}
-		else if(Config.currentMISSION.Type == 5 || Config.currentMISSION.Type == 8 || Config.currentMISSION.Type == 19)
+		else if(Config.currentMISSION.Type == 5)
 		{
 			Config.Step = 2;
 			myWinLostGui.ShowResultBox(true, Config.winNbStar,Config.winScore);
