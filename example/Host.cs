@@ -1,7 +1,7 @@
 // The host: builds the scenes that Unity would load (only the objects the scripts find or are
 // handed) and drives frames from typed lines: click X Y, key Escape, axis NAME V, button NAME,
-// wait S, enter NAME, exit NAME, hit NAME (by OTHER: not the Player), pause on|off,
-// touch X Y (held), release, tilt X Y Z, level NAME TYPE [STAR3 STAR2 OPT1 INITSPEED],
+// wait S, enter NAME, exit NAME, hit NAME (by OTHER: not the Player; with PART: the Player's part
+// that touched), pause on|off, touch X Y (held), move X Y (the held touch), release, tilt X Y Z, level NAME TYPE [STAR3 STAR2 OPT1 INITSPEED],
 // plane Thrust|Pitch|Roll V, plane Breaks on|off.
 using System.Globalization;
 using System.Text;
@@ -75,10 +75,11 @@ namespace Example
 			if (w.Length == 0) return "";
 			float F(int i) => float.Parse(w[i], CultureInfo.InvariantCulture);
 			float Opt(int i) => w.Length > i ? F(i) : 0;
-			int by = Array.IndexOf(w, "by");
+			int by = Array.IndexOf(w, "by"), with = Array.IndexOf(w, "with"), end = with < 0 ? w.Length : with;
 			GameObject Named(string n) => GameObject.Find(n) ?? throw new ArgumentException("no object " + n);
-			GameObject Obj(int i) => Named(string.Join(" ", w.Skip(i).Take((by < 0 ? w.Length : by) - i)));
-			GameObject Other() => by < 0 ? Named("Player") : Named(string.Join(" ", w.Skip(by + 1)));
+			GameObject Obj(int i) => Named(string.Join(" ", w.Skip(i).Take((by < 0 ? end : by) - i)));
+			GameObject Other() => by < 0 ? Named("Player") : Named(string.Join(" ", w.Skip(by + 1).Take(end - by - 1)));
+			Collider Part() => with < 0 ? null : Other().transform.Find(w[with + 1])?.GetComponent<Collider>() ?? throw new ArgumentException("no part " + w[with + 1]);
 			try
 			{
 				switch (w[0])
@@ -87,6 +88,11 @@ namespace Example
 					case "touch": // held until release
 						var t = new Touch { fingerId = 1, position = new Vector2(F(1), Screen.height - F(2)), phase = TouchPhase.Began };
 						Engine.SetTouches(t); Engine.Frame(); t.phase = TouchPhase.Stationary; Engine.SetTouches(t); break;
+					case "move": // the held touch moves there
+						if (Input.touchCount == 0) throw new ArgumentException("no touch held");
+						var m = Input.GetTouch(0);
+						m.position = new Vector2(F(1), Screen.height - F(2)); m.phase = TouchPhase.Moved;
+						Engine.SetTouches(m); Engine.Frame(); m.phase = TouchPhase.Stationary; Engine.SetTouches(m); break;
 					case "release":
 						if (Input.touchCount > 0) { var r = Input.GetTouch(0); r.phase = TouchPhase.Ended; Engine.SetTouches(r); Engine.Frame(); }
 						Engine.SetTouches(); break;
@@ -97,7 +103,7 @@ namespace Example
 					case "wait": Engine.Run(F(1)); break;
 					case "enter": Engine.Trigger(Other(), Obj(1), true); break;
 					case "exit": Engine.Trigger(Other(), Obj(1), false); break;
-					case "hit": Engine.Collide(Other(), Obj(1), "Enter", new Vector3(0, 0, 5)); break;
+					case "hit": Engine.Collide(Other(), Obj(1), "Enter", new Vector3(0, 0, 5), Part()); break;
 					case "pause": Engine.ApplicationPause(w[1] == "on"); break;
 					case "level": // a scene that no catalogue mission loads, with its rules
 						Config.currentMISSION = new OneMission { Scene = w[1], Type = (int)F(2), star3 = Opt(3), star2 = Opt(4), opt1 = Opt(5), initSpeed = Opt(6) };

@@ -146,7 +146,8 @@ namespace Example
 					var walk = Path("PedesPath", 2);
 					for (int i = 1; i <= 3; i++)
 					{
-						var walker = AiCar("Pedestrian" + i, new Vector3(-10 + 10 * i, 0, 50), walk);
+						var walker = AiCar("Pedestrian" + i, new Vector3(-10 + 5 * i, 0, 30), walk); // facing their path
+						walker.GetComponent<CarControl>().maxSpeed = 2; // walking
 						walker.transform.parent = pedes.transform;
 						walker.GetComponent<AIMain>().canExplose = true; // knocked down when hit
 					}

@@ -29,6 +29,7 @@ namespace Example
 			player = p;
 			p.tag = "FuselageMain"; // its body collider
 			p.rigidbody.useGravity = true;
+			p.rigidbody.mass = 1000; p.rigidbody.angularDrag = 2; // a light aircraft
 			New("Limite", typeof(AudioSource), typeof(BoxCollider)).tag = "Limite";
 			New("TrailerAile");
 			New("OmbrePlane", typeof(Renderer));
@@ -40,6 +41,7 @@ namespace Example
 			New("Can", typeof(AudioSource), typeof(Rigidbody), typeof(CanImpact), typeof(CanMove)).layer = 9;
 			var a = p.GetComponent<AircraftPhysics>();
 			a.FrontWheel.tag = "WheelF";
+			a.FrontWheel.transform.localPosition = new Vector3(0, 0, 2); // the nose wheel: it leaves the ground when the nose is up
 			a.THRUST_DECROCHE_CURVE = new AnimationCurve(new Vector2(0, 1), new Vector2(0.5f, 0)); // stalls when slow
 		}
 

@@ -8,6 +8,7 @@ public class CarControl : MonoBehaviour {
 	public float acceleration = 10f; // m/s2 at full throttle
 	public float brakeDecel = 20f; // m/s2 at full brake
 	public float turnRate = 4f; // degrees per second, per m/s, at full steer
+	public float maxSpeed = 30f; // m/s, the top speed
 
 	void FixedUpdate () {
 		Rigidbody body = rigidbody;
@@ -15,6 +16,7 @@ public class CarControl : MonoBehaviour {
 		float dt = Time.fixedDeltaTime;
 		Vector3 v = body.velocity;
 		v = v + transform.forward * (motorInput * acceleration * dt);
+		if (v.magnitude > maxSpeed) v = v.normalized * maxSpeed;
 		float slow = brakeInput * brakeDecel * dt;
 		v = v.magnitude <= slow ? Vector3.zero : v - v.normalized * slow;
 		float speed = Vector3.Dot(v, transform.forward);

@@ -28,6 +28,14 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void BackFromTheBriefingGoesToTheMenu()
+	{
+		Game.Start();
+		Game.Play("click 242 361", "click 700 100", "wait 1", "key Escape");
+		Assert.Equal("Menu", Engine.Level); // not the mission that was loading
+	}
+
+	[Fact]
 	public void AMissionIsOpenOnlyWhenOneOfTheFiveBeforeHasAStar()
 	{
 		Game.Start();

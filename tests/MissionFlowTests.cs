@@ -101,6 +101,17 @@ public class MissionFlowTests
 	}
 
 	[Fact]
+	public void TheSteeringWheelTurnsTheCarAsTheFingerMoves()
+	{
+		File.WriteAllLines(Path.Combine(Path.GetTempPath(), "policecar-test.prefs"), new[] { "pad=2" });
+		Game.Start(keepPrefs: true, platform: RuntimePlatform.IPhonePlayer);
+		Game.Mission(0);
+		Game.Play("touch 86 200", "wait 1", "release", "touch 659 259", "move 739 339", "wait 1"); // the wheel's top to its right
+		Assert.True(Game.Find<GuiSteerWheel>("SteerPad").position > 0.3f);
+		Assert.True(Car().transform.eulerAngles.y > 5); // turned right
+	}
+
+	[Fact]
 	public void LowFramesSwitchToLowFpsAndThePauseButtonLowersQuality()
 	{
 		Game.Start();

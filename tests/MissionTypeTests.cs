@@ -49,11 +49,11 @@ public class MissionTypeTests
 	{
 		Game.Start();
 		Game.Mission(4);
-		Game.Play("axis Vertical 1", "wait 0.1", "enter Pad", "wait 1");
+		Game.Play("axis Vertical 1", "enter Pad", "wait 1");
 		Assert.Equal(Config.stepInGame, Config.Step); // the pad does not end the escort
-		Follow("AICar", 40, 20);
+		Game.Play("wait 6", "axis Vertical -1", "wait 1", "axis Vertical 0"); // close behind, then brakes as he stops
 		Assert.Contains("\"Mission  Completed !\"", Win());
-		Assert.Equal(2, Config.winNbStar); // star3 < 4 <= star2
+		Assert.Equal(3, Config.winNbStar); // never more than 30 m behind
 
 		Game.Play("click 456 431");
 		Game.Mission(4);
@@ -180,7 +180,9 @@ public class MissionTypeTests
 	{
 		Game.Start();
 		Game.Mission(1); // 50 s, star3 = 0 hit
-		Assert.Contains("\"Pedestrians hit : 1\"", Game.Play("axis Vertical 1", "wait 0.5", "hit Pedestrian1 by PlayerBody"));
+		Game.Play("axis Vertical 1");
+		Assert.Contains("\"Pedestrians hit : 0\"", Game.Play("wait 5")); // they walk their path
+		Assert.Contains("\"Pedestrians hit : 1\"", Game.Play("hit Pedestrian1 by PlayerBody"));
 		Game.Play("enter Pad");
 		Win();
 		Assert.Equal(2, Config.winNbStar);

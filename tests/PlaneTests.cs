@@ -49,8 +49,7 @@ public class PlaneTests
 		Wait(8);
 		Assert.False(p.BreaksOnOff(true)); // no brakes in the air
 		Wait(2);
-		p.FrontWheel.isGrounded = true;
-		Engine.Collide(p.gameObject, GameObject.Find("Water"), "Enter", new Vector3(0, -1, 3), p.FrontWheel);
+		Game.Play("hit Water with FrontWheel");
 		Assert.Equal(AircraftPhysics.StatusEnum.Water, p.Status); // touched down on the water
 		Assert.Equal(Config.stepInGame, Config.Step);
 	}
@@ -173,12 +172,9 @@ public class PlaneTests
 		Wait(10);
 		Assert.Contains("Find a way to emergency landing", Wait(12));
 		Assert.Equal(1, Time.timeScale);
-		p.Thrust = 1; p.Pitch = -1;
-		Wait(6);
-		p.FrontWheel.isGrounded = true; // touches down on its float
-		Engine.Collide(p.gameObject, GameObject.Find("Water"), "Enter", new Vector3(0, -1, 2), p.FrontWheel);
-		Park(p, "Water");
-		Assert.Contains("\"Mission  Completed !\"", Wait(3));
+		Game.Play("plane Thrust 1", "plane Pitch -1", "wait 6", "hit Water with FrontWheel"); // touches down on its float
+		Assert.Equal(AircraftPhysics.StatusEnum.Water, p.Status);
+		Assert.Contains("\"Mission  Completed !\"", Game.Play("plane Thrust 0", "wait 8")); // once it has slowed down
 	}
 
 	[Fact]
@@ -228,10 +224,16 @@ public class PlaneTests
 	[Theory]
 	[InlineData("LandingMain", 4)]
 	[InlineData("PubMain", 7)]
-	public void LandingAndBannerEndOnThePad(string main, int type)
+	public void LandingOnTheWheelsAndBannerEndOnThePad(string main, int type)
 	{
-		var p = Plane(main, type, star3: 1, star2: 0);
-		if (type == 4) { Game.Play("enter LandingZone"); Assert.Contains("Now press the BRAKE", Wait(0.1f)); }
+		bool landing = type == 4; // begins in the air; 3 stars within 5 x 11 m of the zone's start
+		var p = Plane(main, type, star3: landing ? 5 : 1, star2: landing ? 10 : 0, initSpeed: landing ? 0.8f : 0);
+		if (landing)
+		{
+			Assert.DoesNotContain("Now press the BRAKE", Game.Play("enter LandingZone", "wait 0.5"));
+			Assert.Contains("Now press the BRAKE", Game.Play("hit LandingZone with FrontWheel", "plane Breaks on", "wait 0.1")); // on the wheels
+			Assert.Equal(AircraftPhysics.StatusEnum.Ground, p.Status);
+		}
 		else
 		{
 			Game.Play("enter PubStar", "enter PadEnd", "wait 1.5", "exit PadEnd");
@@ -251,8 +253,7 @@ public class PlaneTests
 		var p = Plane(main, type, opt1: 30, initSpeed: 0.8f); // begins in the air
 		Wait(2);
 		Assert.Equal(AircraftPhysics.StatusEnum.Fly, p.Status);
-		p.FrontWheel.isGrounded = true;
-		Engine.Collide(p.gameObject, GameObject.Find("Mission"), "Enter", new Vector3(0, -1, 2), p.FrontWheel);
+		Game.Play("hit Mission with FrontWheel");
 		Wait(0.1f);
 		Assert.Equal(Config.stepFinFailed, Config.Step);
 		Assert.Contains("before the runway", Game.Find<Write>("Main Camera").failedExplication);

@@ -117,8 +117,10 @@ namespace UnityEngine
 			var cb = b.GetComponent<Collider>() ?? b.AddComponent<BoxCollider>();
 			var toA = new Collision { gameObject = b, collider = cb, relativeVelocity = relativeVelocity, contacts = new[] { new ContactPoint { thisCollider = ca, otherCollider = cb } } };
 			var toB = new Collision { gameObject = a, collider = ca, relativeVelocity = relativeVelocity, contacts = new[] { new ContactPoint { thisCollider = cb, otherCollider = ca } } };
+			if (ca is WheelCollider wheel) wheel.touching = stage != "Exit";
 			foreach (var s in a.components.OfType<MonoBehaviour>().ToList()) Send(s, "OnCollision" + stage, toA);
 			foreach (var s in b.components.OfType<MonoBehaviour>().ToList()) Send(s, "OnCollision" + stage, toB);
+			if (ca is WheelCollider w) w.touching = false;
 		}
 
 		static IEnumerable<MonoBehaviour> Behaviours()
@@ -157,7 +159,7 @@ namespace UnityEngine
 			Drawn.Clear();
 			foreach (var b in Behaviours()) if (b.started && Live(b)) Send(b, "OnGUI");
 			EndInput();
-			foreach (var op in Loading.ToList()) if (op.allowSceneActivation) { op.isDone = true; Loading.Remove(op); pendingLevel = op.level; }
+			foreach (var op in Loading.ToList()) if (op.allowSceneActivation) { op.isDone = true; Loading.Remove(op); pendingLevel ??= op.level; } // a LoadLevel of the frame comes first
 			if (pendingLevel != null) { string n = pendingLevel; pendingLevel = null; Load(n); }
 		}
 

@@ -40,6 +40,7 @@ namespace UnityEngine
 			if (useGravity) velocity = velocity + Physics.gravity * dt;
 			velocity = velocity * Math.Max(0, 1 - drag * dt);
 			angularVelocity = angularVelocity * Math.Max(0, 1 - angularDrag * dt);
+			if (angularVelocity.magnitude > 7) angularVelocity = angularVelocity.normalized * 7; // Unity's default maxAngularVelocity
 			transform.position = transform.position + velocity * dt;
 			if (transform.position.y < 0) // the ground holds what falls on it
 			{
@@ -61,7 +62,8 @@ namespace UnityEngine
 	public class WheelCollider : Collider
 	{
 		public float brakeTorque, steerAngle, rpm;
-		public bool isGrounded;
+		internal bool touching; // in a contact that the host is delivering
+		public bool isGrounded { get { return touching || transform.position.y <= 0.1f; } } // or on the ground (y = 0)
 	}
 
 	public struct ContactPoint
