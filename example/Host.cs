@@ -105,8 +105,8 @@ namespace Example
 					case "exit": Engine.Trigger(Other(), Obj(1), false); break;
 					case "hit": Engine.Collide(Other(), Obj(1), "Enter", new Vector3(0, 0, 5), Part()); break;
 					case "pause": Engine.ApplicationPause(w[1] == "on"); break;
-					case "level": // a scene that no catalogue mission loads, with its rules
-						Config.currentMISSION = new OneMission { Scene = w[1], Type = (int)F(2), star3 = Opt(3), star2 = Opt(4), opt1 = Opt(5), initSpeed = Opt(6) };
+					case "level": // a scene that no catalogue mission loads, with its rules (its stars saved apart)
+						Config.currentMISSION = new OneMission { Id = -1, Scene = w[1], Type = (int)F(2), star3 = Opt(3), star2 = Opt(4), opt1 = Opt(5), initSpeed = Opt(6) };
 						Engine.Load(w[1]); break;
 					case "plane": // the aircraft's inputs
 						var craft = Named("Player").GetComponent<AircraftPhysics>() ?? throw new ArgumentException("no aircraft");
