@@ -26,10 +26,12 @@ public class PlaneTests
 	public void ThrustTakesOffAndACrashExplodesTheAircraft()
 	{
 		var p = Plane("FFMain", 0);
-		p.Thrust = 1; p.Pitch = -1;
-		Wait(8);
+		Game.Play("plane Thrust 1", "wait 8");
+		Assert.Equal(AircraftPhysics.StatusEnum.Ground, p.Status); // the nose wheel stays down
+		Game.Play("plane Pitch -1", "wait 3", "plane Pitch 0", "plane Roll 1", "wait 4");
 		Assert.Equal(AircraftPhysics.StatusEnum.Fly, p.Status);
-		Assert.True(p.vitesseSpeed > p.GROUND_TAKEOFF_SPEED);
+		Assert.True(p.vitesseSpeed > p.GROUND_TAKEOFF_SPEED && p.transform.position.y > 5); // a full roll turns it, flying
+		Assert.InRange(p.transform.eulerAngles.y, 45, 180);
 		Engine.Collide(p.gameObject, GameObject.Find("Limite"), "Enter", new Vector3(0, 0, 30));
 		Assert.Equal(Config.stepFinFailed, Config.Step);
 		Assert.True(GameObject.Find("OriginFuselage") == null); // broken in pieces
