@@ -1,8 +1,8 @@
 // The host: builds the scenes that Unity would load (only the objects the scripts find or are
 // handed) and drives frames from typed lines: click X Y, key Escape, axis NAME V, button NAME,
 // wait S, enter NAME, exit NAME, hit NAME (by OTHER: not the Player; with PART: the Player's part
-// that touched), pause on|off, touch X Y (held), move X Y (the held touch), release, tilt X Y Z, level NAME TYPE [STAR3 STAR2 OPT1 INITSPEED],
-// plane Thrust|Pitch|Roll V, plane Breaks on|off.
+// that touched), pause on|off, touch X Y (held), move X Y (the held touch), release, tilt X Y Z,
+// level NAME TYPE [STAR3 STAR2 OPT1 INITSPEED], plane Thrust|Pitch|Roll V, plane Breaks on|off.
 using System.Globalization;
 using System.Text;
 using UnityEngine;

@@ -117,10 +117,11 @@ namespace UnityEngine
 			var cb = b.GetComponent<Collider>() ?? b.AddComponent<BoxCollider>();
 			var toA = new Collision { gameObject = b, collider = cb, relativeVelocity = relativeVelocity, contacts = new[] { new ContactPoint { thisCollider = ca, otherCollider = cb } } };
 			var toB = new Collision { gameObject = a, collider = ca, relativeVelocity = relativeVelocity, contacts = new[] { new ContactPoint { thisCollider = cb, otherCollider = ca } } };
-			if (ca is WheelCollider wheel) wheel.touching = stage != "Exit";
+			var wheel = ca as WheelCollider;
+			if (wheel != null) wheel.touching = stage != "Exit";
 			foreach (var s in a.components.OfType<MonoBehaviour>().ToList()) Send(s, "OnCollision" + stage, toA);
 			foreach (var s in b.components.OfType<MonoBehaviour>().ToList()) Send(s, "OnCollision" + stage, toB);
-			if (ca is WheelCollider w) w.touching = false;
+			if (wheel != null) wheel.touching = false;
 		}
 
 		static IEnumerable<MonoBehaviour> Behaviours()
