@@ -2,7 +2,8 @@
 // handed) and drives frames from typed lines: click X Y, key Escape, axis NAME V, button NAME,
 // wait S, enter NAME, exit NAME, hit NAME (by OTHER: not the Player; with PART: the Player's part
 // that touched), pause on|off, touch X Y (held), move X Y (the held touch), release, tilt X Y Z,
-// level NAME TYPE [STAR3 STAR2 OPT1 INITSPEED], plane Thrust|Pitch|Roll V, plane Breaks on|off.
+// level NAME TYPE [STAR3 STAR2 OPT1 INITSPEED] [full] (full: the aircraft's full pitch and roll, not the
+// easy mode), plane Thrust|Pitch|Roll V, plane Breaks on|off, plane Action (the action button).
 using System.Globalization;
 using System.Text;
 using UnityEngine;
@@ -106,7 +107,9 @@ namespace Example
 					case "hit": Engine.Collide(Other(), Obj(1), "Enter", new Vector3(0, 0, 5), Part()); break;
 					case "pause": Engine.ApplicationPause(w[1] == "on"); break;
 					case "level": // a scene that no catalogue mission loads, with its rules (its stars saved apart)
-						Config.currentMISSION = new OneMission { Id = -1, Scene = w[1], Type = (int)F(2), star3 = Opt(3), star2 = Opt(4), opt1 = Opt(5), initSpeed = Opt(6) };
+						bool full = w[^1] == "full";
+						if (full) w = w[..^1];
+						Config.currentMISSION = new OneMission { Id = -1, Scene = w[1], Type = (int)F(2), star3 = Opt(3), star2 = Opt(4), opt1 = Opt(5), initSpeed = Opt(6), ezPitch = !full, ezRoll = !full };
 						Engine.Load(w[1]); break;
 					case "plane": // the aircraft's inputs
 						var craft = Named("Player").GetComponent<AircraftPhysics>() ?? throw new ArgumentException("no aircraft");
@@ -114,6 +117,8 @@ namespace Example
 						else if (w[1] == "Pitch") craft.Pitch = F(2);
 						else if (w[1] == "Roll") craft.Roll = F(2);
 						else if (w[1] == "Breaks") craft.Breaks = w[2] == "on";
+						else if (w[1] == "Action") // to the mission main that has one (the water bomber's hatch)
+							Named("GuiControl").GetComponent<ManageGUI>().RefreshCanadairTexture((Named("Mission").GetComponent<CanadairMain>() ?? throw new ArgumentException("no action here")).ActionBT());
 						else throw new ArgumentException("no input " + w[1]);
 						break;
 					default: return "unknown line: " + line + "\n";

@@ -4,10 +4,10 @@ using Xunit;
 // the RC-plane scripts: the host builds a plane scene named after its mission main
 public class PlaneTests
 {
-	static AircraftPhysics Plane(string main, int type, float star3 = 2, float star2 = 1, float opt1 = 0, float initSpeed = 0)
+	static AircraftPhysics Plane(string main, int type, float star3 = 2, float star2 = 1, float opt1 = 0, float initSpeed = 0, string mode = "")
 	{
 		Game.Start();
-		Game.Play(FormattableString.Invariant($"level {main} {type} {star3} {star2} {opt1} {initSpeed}"), "key Escape", "wait 1.2", "axis Vertical 1", "wait 0.02", "axis Vertical 0"); // intro skipped; the first throttle starts it
+		Game.Play(FormattableString.Invariant($"level {main} {type} {star3} {star2} {opt1} {initSpeed} {mode}"), "key Escape", "wait 1.2", "axis Vertical 1", "wait 0.02", "axis Vertical 0"); // intro skipped; the first throttle starts it
 		Assert.Equal(Config.stepInGame, Config.Step);
 		return Game.Find<AircraftPhysics>("Player");
 	}
@@ -75,21 +75,14 @@ public class PlaneTests
 	}
 
 	[Theory]
-	[InlineData("LoopMain", 9)]
-	[InlineData("RollMain", 10)]
-	public void AerobaticsCountTwoManeuversAfterTakeOff(string main, int type)
+	[InlineData("LoopMain", 9, "plane Pitch -1")]
+	[InlineData("RollMain", 10, "plane Pitch -1,wait 0.6,plane Pitch 0,wait 2,plane Roll 1")]
+	public void AerobaticsCountTwoManeuversAfterTakeOff(string main, int type, string stick)
 	{
-		var p = Plane(main, type);
-		p.Thrust = 1; p.Pitch = -1;
-		Wait(10);
-		Assert.Equal(AircraftPhysics.StatusEnum.Fly, p.Status);
-		Wait(1);
-		var loop = new[] { new Vector3(-60, 0, 0), new Vector3(-20, 0, 0), new Vector3(60, 0, 0), new Vector3(20, 0, 0) };
-		var roll = new[] { new Vector3(0, 0, -90), new Vector3(0, 0, -170), new Vector3(0, 0, 170), new Vector3(0, 0, 90), new Vector3(0, 0, 10) };
-		Attitude(p, main == "LoopMain" ? loop : roll);
-		Assert.Equal(1, Config.currentScore);
-		Wait(3.1f);
-		Attitude(p, main == "LoopMain" ? new[] { loop[2], loop[3], loop[0], loop[1] } : roll);
+		Plane(main, type, mode: "full"); // the easy mode would hold the attitude
+		Game.Play("plane Thrust 1", "wait 6");
+		Game.Play(stick.Split(','));
+		Wait(14);
 		Assert.Equal(2, Config.currentScore);
 		Assert.Contains("\"Mission  Completed !\"", Wait(6));
 		Assert.Equal(3, Config.winNbStar);
@@ -183,12 +176,11 @@ public class PlaneTests
 	public void WaterBomberPutsOutTheFires()
 	{
 		var p = Plane("CanadairMain", 17);
-		p.Thrust = 1; p.Pitch = -1;
-		Wait(8);
-		var main = MissionMain<CanadairMain>();
-		main.FillwaterCL = 1;
-		Assert.True(main.ActionBT()); // open the hatch
-		Game.Play("enter Fire1 by WaterFall", "enter Fire2 by WaterFall", "wait 1.2");
+		Game.Play("plane Action", "enter Fire1 by WaterFall"); // an empty tank: the hatch stays shut
+		Assert.Equal(1, Game.Find<CanadairFire>("Fire1").isLife);
+		Game.Play("plane Thrust 1", "wait 6", "plane Pitch -1", "wait 3", "plane Pitch 1", "plane Thrust 0.3", "wait 4", "hit Water with FrontWheel"); // down on the water
+		Game.Play("plane Pitch 0", "plane Thrust 1", "wait 6", "plane Pitch -1", "wait 3"); // scooped, off again
+		Game.Play("plane Action", "enter Fire1 by WaterFall", "enter Fire2 by WaterFall", "wait 1.2");
 		Assert.Equal(0, Game.Find<CanadairFire>("Fire2").isLife);
 		Game.Play("enter CanadairStar");
 		Park(p, "Beacon");
