@@ -79,10 +79,13 @@ public class PlaneTests
 	[InlineData("RollMain", 10, "plane Pitch -1,wait 0.6,plane Pitch 0,wait 2,plane Roll 1")]
 	public void AerobaticsCountTwoManeuversAfterTakeOff(string main, int type, string stick)
 	{
-		Plane(main, type, mode: "full"); // the easy mode would hold the attitude
+		var p = Plane(main, type, mode: "full"); // the easy mode would hold the attitude
 		Game.Play("plane Thrust 1", "wait 6");
 		Game.Play(stick.Split(','));
-		Wait(14);
+		Wait(7.5f);
+		Assert.Equal(AircraftPhysics.StatusEnum.Fly, p.Status);
+		Assert.Equal(1, Config.currentScore);
+		Wait(6.5f);
 		Assert.Equal(2, Config.currentScore);
 		Assert.Contains("\"Mission  Completed !\"", Wait(6));
 		Assert.Equal(3, Config.winNbStar);
