@@ -60,6 +60,7 @@ namespace Example
 					last = ring.GetComponent<AirCheckWarn>();
 					if (i == 2) // its three-star twin: AirCheckMain starts only the first ring
 					{
+						last.UpsideDown = main == "UpsideCheck"; // the upside-down course's second ring
 						var three = Under(mission, "Ring2Star3", typeof(BoxCollider), typeof(AirCheckWarn3Star));
 						Under(three, "torus", typeof(Renderer));
 						last.have3StarEquivalent = three.GetComponent<AirCheckWarn3Star>();

@@ -141,8 +141,8 @@ public class PlaneTests
 		Game.Play("enter " + (type == 14 ? "UpsideCheckStar" : "AirCheckStar"), "enter Ring1");
 		if (type == 14)
 		{
-			Game.Find<AirCheckWarn>("Ring2").UpsideDown = true;
 			Game.Play("enter Ring2"); // upright: refused
+			Assert.False(Game.Find<AirCheckWarn>("Ring2").isFinnish);
 			p.transform.eulerAngles = new Vector3(0, 0, 180);
 		}
 		Game.Play(type == 14 ? "enter Ring2" : "enter Ring2Star3"); // the checklist's three-star twin of the last ring
