@@ -21,7 +21,7 @@ public class HeliScratch : MonoBehaviour {
 		
 		if(Config.Step != 1) return;
 		
-		if(check.gameObject.layer == 8){
+		if(check.gameObject.layer == 8 && timeBTW2Plop >= 0.95f){
 			myAudio.Play();
 			timeBTW2Plop = 0;
 		}

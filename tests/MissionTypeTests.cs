@@ -17,6 +17,14 @@ public class MissionTypeTests
 		}
 	}
 
+	// the test holds that car still (blocked) for a while
+	static void Hold(string car, float seconds)
+	{
+		Game.Find<CarControl>(car).enabled = false;
+		for (float t = 0; t < seconds; t += 0.02f) { T(car).rigidbody.velocity = Vector3.zero; Engine.Frame(); }
+		Game.Find<CarControl>(car).enabled = true;
+	}
+
 	[Theory]
 	[InlineData(3, "enter Grass", "\"Grass Touched : YES\"")] // opt1 1
 	[InlineData(7, "hit Border", "\"Border Touched : YES\"")] // opt1 2
@@ -121,7 +129,9 @@ public class MissionTypeTests
 		Win();
 		Assert.Equal(3, Config.winNbStar);
 
-		Game.Play("click 344 420", "wait 1.5", "axis Vertical 1", "wait 0.1", "axis Vertical 0", "wait 20");
+		Game.Play("click 344 420", "wait 1.5", "axis Vertical 1", "wait 0.1", "axis Vertical 0");
+		for (int i = 0; i < 3; i++) { Hold("AI1", 1.5f); Game.Play("wait 0.5"); } // brief stops: not stuck, not crashed
+		Game.Play("wait 20");
 		Assert.Equal("All gangsters escaped...", Game.Find<Write>("Main Camera").failedExplication);
 	}
 

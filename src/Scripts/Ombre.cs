@@ -81,6 +81,7 @@ public class Ombre : MonoBehaviour {
         } else {
 		
             distance=initDistance;
+            isWatter=false;
             ombrePlane.renderer.enabled = false;
             watterEffect.particleEmitter.emit = false;
 		}

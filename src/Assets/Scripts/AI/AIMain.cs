@@ -87,6 +87,8 @@ public class AIMain : MonoBehaviour {
 			countArreter+=Time.deltaTime;
 			if (countArreter > 4)
 				CarDestroy();
+		}else{
+			countArreter = 0;
 		}
 		
 		

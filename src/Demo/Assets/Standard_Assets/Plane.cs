@@ -446,8 +446,10 @@ public class AircraftPhysics : MonoBehaviour {
 		
 		float rateEmit = Mathf.Lerp(0.0f, 30.0f, vitesseSpeed01);
 		if(rateEmit<8.0f) rateEmit = 0.0f;
-		foreach(ParticleEmitter RLR in WaterRLR){
-			RLR.maxEmission = rateEmit;
+		if(WaterEffect){
+			foreach(ParticleEmitter RLR in WaterRLR){
+				RLR.maxEmission = rateEmit;
+			}
 		}
 		
 		myAudioWater.volume = Mathf.Lerp(0.0f, 1.0f, vitesseSpeed01);
@@ -956,8 +958,10 @@ public class AircraftPhysics : MonoBehaviour {
 		
 		onceTakeOff = false;
 		
-		foreach(ParticleEmitter RLR in WaterRLR){
-			RLR.emit = true;
+		if(WaterEffect){
+			foreach(ParticleEmitter RLR in WaterRLR){
+				RLR.emit = true;
+			}
 		}
 		myAudioWater.Play();
 	}

@@ -39,6 +39,10 @@ public class Fps : MonoBehaviour {
 					Config.LOW_FPS = true;
 				}
 			}
+			else
+			{
+				countLowFps = 0;
+			}
 
 
 			lastTime = Time.time;
