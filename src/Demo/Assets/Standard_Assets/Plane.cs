@@ -452,8 +452,10 @@ public class AircraftPhysics : MonoBehaviour {
 			}
 		}
 		
-		if(myAudioWater) myAudioWater.volume = Mathf.Lerp(0.0f, 1.0f, vitesseSpeed01);
-		if(myAudioWater) myAudioWater.pitch = Mathf.Lerp(0.8f, 1.5f, vitesseSpeed01);
+		if(myAudioWater){
+			myAudioWater.volume = Mathf.Lerp(0.0f, 1.0f, vitesseSpeed01);
+			myAudioWater.pitch = Mathf.Lerp(0.8f, 1.5f, vitesseSpeed01);
+		}
 		
 		if(Config.currentMISSION.Type!=1){
 		float newPitch = 0.0f;
