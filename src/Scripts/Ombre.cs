@@ -108,6 +108,7 @@ public class Ombre : MonoBehaviour {
 			if (newAlpha<0.1f) {
 				newAlpha=0.1f;
 			}
+			ombrePlane.localScale=new Vector3(newScale,newScale,newScale);
 
 	        Color col = material.color;
 	        col.a = newAlpha;

@@ -215,6 +215,7 @@ namespace UnityEngine
 		}
 		public Transform root { get { return parentT == null ? this : parentT.root; } }
 		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
+		public Vector3 localScale = new Vector3(1, 1, 1); // kept only, no rendering
 		public Quaternion rotation
 		{
 			get { return parentT == null ? localRot : parentT.rotation * localRot; }

@@ -29,6 +29,7 @@ public class RollMain : MonoBehaviour
 
     public int stepRollL;
     public int stepRollR;
+    private bool firstRollR;
 	
 	void Awake() 
     {	
@@ -98,7 +99,8 @@ public class RollMain : MonoBehaviour
         }
         else if(Step==2)
         {
-            if (isRollR()|| isRollL()) 
+            firstRollR = isRollR();
+            if (firstRollR || isRollL()) 
             {
                 stepRollL = 0;
                 stepRollR  = 0;
@@ -125,7 +127,7 @@ public class RollMain : MonoBehaviour
 		}
         else if (Step == 4)
         {
-            if (isRollR() || isRollL())
+            if (firstRollR ? isRollL() : isRollR())
             {
                 stepRollL = 0;
                 stepRollR = 0;
