@@ -44,7 +44,7 @@ public class WinLostGui : MonoBehaviour {
     private string score;
     private string myScore = string.Empty;
     private void Awake() {
-        allControl = GameObject.Find("AllControls") as GameObject;        
+        allControl = GameObject.Find("AllControls");        
         audioFond = GameObject.Find("Main Camera").audio;
         stepDraw = 0; // 0 : aucune action
         myWrite = GameObject.Find("Main Camera").GetComponent(typeof(Write)) as Write;
@@ -226,17 +226,17 @@ public class WinLostGui : MonoBehaviour {
                 star2.x += star2.width + h;
                 GUI.DrawTexture(star2, starTextureOn);
                 star2.x += star2.width + (5 * Config.WidthRatio);
-                if (Config.currentMISSION.Type == 5 && (float)Config.currentMISSION.opt1 == 0)
+                if (Config.currentMISSION.Type == 5 && Config.currentMISSION.opt1 == 0)
                 {
                     GUI.Label(star2, ": No Cones touched", "GameLabelWin");
 
                 }
-                else if (Config.currentMISSION.Type == 5 && (float)Config.currentMISSION.opt1 == 1)
+                else if (Config.currentMISSION.Type == 5 && Config.currentMISSION.opt1 == 1)
                 {
                     GUI.Label(star2, ": No Grass touched", "GameLabelWin");
 
                 }
-                else if (Config.currentMISSION.Type == 5 && (float)Config.currentMISSION.opt1 == 2)
+                else if (Config.currentMISSION.Type == 5 && Config.currentMISSION.opt1 == 2)
                 {
                     GUI.Label(star2, ": No Border touched", "GameLabelWin");
 

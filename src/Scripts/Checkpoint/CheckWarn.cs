@@ -77,12 +77,12 @@ public class CheckWarn : MonoBehaviour {
 		if (AlphaSin) {
 			mytime+=Time.deltaTime*AlphaHz;
 			if (mytime>=Mathf.PI*2) mytime=0;
-			color1.a=(float)((AlphaInit+(Mathf.Sin(mytime)*AlphaAmp))/255);
+			color1.a=(AlphaInit+(Mathf.Sin(mytime)*AlphaAmp))/255;
 		} else if (ColorSin){
 			mytime+=Time.deltaTime*ColorHz;
 			if (mytime>=Mathf.PI*2) mytime=0;
-			color1.r=(float)((ColorInit+(Mathf.Sin(mytime)*ColorAmp))/255);
-			color1.b=(float)((ColorInit+(Mathf.Sin(mytime)*ColorAmp))/255);
+			color1.r=(ColorInit+(Mathf.Sin(mytime)*ColorAmp))/255;
+			color1.b=(ColorInit+(Mathf.Sin(mytime)*ColorAmp))/255;
 		}
 		
 		if (AlphaSin || ColorSin) {

@@ -8,7 +8,7 @@ public class AIMoveToPoint : MonoBehaviour {
 	private CarControl m_CarControl;
 	
 	void Start () {
-		m_CarControl = (CarControl) (GetComponent(typeof (CarControl)) as CarControl);
+		m_CarControl = (CarControl)GetComponent(typeof(CarControl));
 		
 		myParam2Point = new Param2Point();
 		aiGame = transform;
