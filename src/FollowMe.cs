@@ -82,7 +82,7 @@ public class FollowMe : MonoBehaviour {
 	
 	
 	void Update(){
-		if(waitBegin != 0 && countBegin != waitBegin && Config.Step == 1){
+		if(waitBegin != 0 && countBegin != waitBegin && Config.Step == Config.stepInGame){
 			
 			countBegin+=Time.deltaTime;
 			if(countBegin > waitBegin){
@@ -92,7 +92,7 @@ public class FollowMe : MonoBehaviour {
 			}
 		 }
 		
-		if(Config.Step != 1 || isFinnished){
+		if(Config.Step != Config.stepInGame || isFinnished){
 			if(isFinnished){
 					rotatePale1.setSpeedAbs(Mathf.SmoothDamp(rotatePale1.getSpeed(),20,ref velocity2, 1.8f));
 					rotatePale2.setSpeedAbs(Mathf.SmoothDamp(rotatePale2.getSpeed(),20,ref velocity3, 1.8f));
@@ -120,7 +120,7 @@ public class FollowMe : MonoBehaviour {
 				wait1sec += Time.deltaTime;
 			}else{
 				
-				if(distance > DistanceFailed && Config.Step == 1){
+				if(distance > DistanceFailed && Config.Step == Config.stepInGame){
 					missionFailed();
 				}
 				
@@ -196,7 +196,7 @@ public class FollowMe : MonoBehaviour {
 
 		myWrite.ecrireMission("Mission  Failed",1);
 
-		Config.Step = 6;
+		Config.Step = Config.stepFinFailed;
 		myWinLostGui.ShowResultBox(false,0,"");
 	}
 }

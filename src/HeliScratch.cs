@@ -19,7 +19,7 @@ public class HeliScratch : MonoBehaviour {
 	
 	void OnCollisionEnter(Collision check) {
 		
-		if(Config.Step != 1) return;
+		if(Config.Step != Config.stepInGame) return;
 		
 		if(check.gameObject.layer == 8 && timeBTW2Plop >= 0.95f){
 			myAudio.Play();

@@ -54,7 +54,7 @@ public class LoopMain : MonoBehaviour {
 	}
 	
 	void Update(){
-		if(Config.Step != 1 && Config.Step != 5) return;
+		if(Config.Step != Config.stepInGame && Config.Step != Config.stepInGameButNotReady) return;
 		
 		
 		if(Step == 0){
@@ -194,13 +194,13 @@ public class LoopMain : MonoBehaviour {
 	}
 	
 	private void missionFIN(){
-		Config.Step = 2;
+		Config.Step = Config.stepFin;
 		myWinLostGui.ShowResultBox(true,Config.winNbStar,Config.winScore);
 	}
 	
 	void OnGUI(){
 	
-		if(Config.Step != 1) return;
+		if(Config.Step != Config.stepInGame) return;
 		
 		if(Step == 2){ //Loop bottom
 			rectTexture.y = myWrite.labelRectLeft.y + myWrite.labelRectLeft.height +  4*Config.WidthRatio;

@@ -11,7 +11,7 @@ public class CanImpact : MonoBehaviour {
 	}
 	
 	void OnTriggerEnter(Collider check) {
-	if(Config.Step!=1) return;
+	if(Config.Step!=Config.stepInGame) return;
 	//Ball 
 	if(check.gameObject.layer==8 || check.gameObject.layer==9) {
 	//Only allow sound every x sec

@@ -52,7 +52,7 @@ public class LandingMain : MonoBehaviour {
 	}
 	
 	void Update () {
-		if (Config.Step!=1 && Config.Step!=5) return;
+		if (Config.Step!=Config.stepInGame && Config.Step!=Config.stepInGameButNotReady) return;
 		if (isFinnished) return;
 
 		
@@ -112,7 +112,7 @@ public class LandingMain : MonoBehaviour {
 	}
 
 	void OnGUI() {	
-		if (Config.Step!=1 && Config.Step!=5) return;		
+		if (Config.Step!=Config.stepInGame && Config.Step!=Config.stepInGameButNotReady) return;		
 
 		GUI.skin=Config.guiskin;
 		

@@ -9,7 +9,7 @@ public class LandingZone : MonoBehaviour {
 	}
 	
 	void OnTriggerEnter (Collider check) {	
-		if (Config.Step!=1 && Config.Step!=5) return;
+		if (Config.Step!=Config.stepInGame && Config.Step!=Config.stepInGameButNotReady) return;
 		if (check.gameObject.layer!=8) return; // AIRCRAFT
 		
 		myCheckmain.LandingZone();

@@ -8,7 +8,7 @@ public class MusicFond : MonoBehaviour {
 	
 	
 	void Update () {
-		if (Config.Step==5 || Config.Step==1) {
+		if (Config.Step==Config.stepInGameButNotReady || Config.Step==Config.stepInGame) {
 			if (!audio.isPlaying && !Config.muteMusic) {
 				audio.Play();
 			}

@@ -17,9 +17,9 @@ public class MyAircraft : MonoBehaviour {
 		
 		// Cas cinematique
 		if (Config.showIntro && GameObject.Find("IntroCam")) {
-			Config.Step=7;
+			Config.Step=Config.stepIntroCam;
 		} else {
-			Config.Step=0;
+			Config.Step=Config.stepRotation;
 		}
 		
 		
@@ -69,13 +69,13 @@ public class MyAircraft : MonoBehaviour {
 
 	
 	void Update () {
-        if (mustWait && Config.Step!=7) {
+        if (mustWait && Config.Step!=Config.stepIntroCam) {
 			wait2sec+=Time.deltaTime;
             if (wait2sec>1f) {
 
 				allControl.SetActive(true);
 				Config.showGUI=true;
-				Config.Step=5;
+				Config.Step=Config.stepInGameButNotReady;
 				Config.LastStep=Config.Step;
 				mustWait=false;
 			}
@@ -84,10 +84,10 @@ public class MyAircraft : MonoBehaviour {
 		if (Application.platform==RuntimePlatform.IPhonePlayer) {
 			inTactil.UpdateMe(playerMove);			
 			if (Input.GetKeyDown(KeyCode.Escape)) {
-                if (Config.Step==7) {
-					Config.Step=0;	
+                if (Config.Step==Config.stepIntroCam) {
+					Config.Step=Config.stepRotation;	
 					((Write)GameObject.Find("Main Camera").GetComponent(typeof(Write))).Clear();
-                } else if (Config.Step == 2 || Config.Step == 6) {
+                } else if (Config.Step == Config.stepFin || Config.Step == Config.stepFinFailed) {
                         GameObject.Find("ClicButton").audio.Play();
 						Application.LoadLevel("menu");					
                 } else {
@@ -97,10 +97,10 @@ public class MyAircraft : MonoBehaviour {
 		} else {
 			inClavier.UpdateMe(playerMove);	
 			if (Input.GetKeyDown(KeyCode.Escape)) {
-                if (Config.Step==7) {
-					Config.Step=0;
+                if (Config.Step==Config.stepIntroCam) {
+					Config.Step=Config.stepRotation;
 					((Write)GameObject.Find("Main Camera").GetComponent(typeof(Write))).Clear();
-                } else if (Config.Step == 2 || Config.Step == 6) {
+                } else if (Config.Step == Config.stepFin || Config.Step == Config.stepFinFailed) {
                         GameObject.Find("ClicButton").audio.Play();
 						Application.LoadLevel("menu");
                 } else {
@@ -111,9 +111,9 @@ public class MyAircraft : MonoBehaviour {
 	}
 	
 	void OnApplicationPause(bool isPause) {
-		if (isPause && Config.Step!=3 && pauseMenu) {
+		if (isPause && Config.Step!=Config.stepPause && pauseMenu) {
 			pauseMenu.askForPause();
-		} else if (Config.Step==3) {
+		} else if (Config.Step==Config.stepPause) {
 			AudioListener.pause = true;
 		}
 	}

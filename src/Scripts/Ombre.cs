@@ -137,7 +137,7 @@ public class Ombre : MonoBehaviour {
 	        col.a = 0.14f;
 	        material.color = col;		
 		}
-        if (Config.Step==6) watterEffect.particleEmitter.emit=false;
+        if (Config.Step==Config.stepFinFailed) watterEffect.particleEmitter.emit=false;
 
   
     }

@@ -57,7 +57,7 @@ public class BirdExtOne : MonoBehaviour {
 				//Random Sound
 				myCounter+=Time.fixedDeltaTime;
 				myCount+=Time.fixedDeltaTime;
-				if(Config.Step==1 || Config.Step==5)
+				if(Config.Step==Config.stepInGame || Config.Step==Config.stepInGameButNotReady)
 				{
 					if(myCounter>6){
 						myCounter=-2;

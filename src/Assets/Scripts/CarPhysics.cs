@@ -37,7 +37,7 @@ public class CarPhysics : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider check)
 	{
-		if(Config.Step!=1 && Config.Step!=5) return;
+		if(Config.Step!=Config.stepInGame && Config.Step!=Config.stepInGameButNotReady) return;
 		
 		if(check.gameObject.layer==4 && !check.CompareTag("Grass")){ // Water
 			FailedWater();	
@@ -49,7 +49,7 @@ public class CarPhysics : MonoBehaviour {
 	
 	void OnCollisionEnter(Collision check)
 	{
-		if(Config.Step!=1 && Config.Step!=5) return;
+		if(Config.Step!=Config.stepInGame && Config.Step!=Config.stepInGameButNotReady) return;
 		
 		if(myCheck != null && check.collider.CompareTag("Border"))
         {
@@ -70,7 +70,7 @@ public class CarPhysics : MonoBehaviour {
 		// Splash Part
 		Instantiate(heliSplash, thisTransform.position, thisTransform.rotation);
 		// Show Win-Lost GUI
-		Config.Step=6;
+		Config.Step=Config.stepFinFailed;
 		myWinLostGui.ShowResultBox(false,0,string.Empty);
 	}
 }

@@ -46,7 +46,7 @@ public class DemolitionCount : MonoBehaviour {
 			Config.winNbStar = 1;
 		}
 		Config.winScore = Config.currentScore.ToString();
-		Config.Step = 2;
+		Config.Step = Config.stepFin;
 		myWinLostGui.ShowResultBox(true,Config.winNbStar, Config.winScore);
 	}
 }

@@ -33,7 +33,7 @@ public class DemolitionMain : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(Config.Step==1 || Config.Step==5)
+		if(Config.Step==Config.stepInGame || Config.Step==Config.stepInGameButNotReady)
 		{
 			if(!isFinnished)
 			{
@@ -68,7 +68,7 @@ public class DemolitionMain : MonoBehaviour {
 			Config.winNbStar = 1;
 		}
 		Config.winScore = Config.currentScore.ToString();
-		Config.Step = 2;
+		Config.Step = Config.stepFin;
 		myWinLostGui.ShowResultBox(true,Config.winNbStar, Config.winScore);
 	}
 	

@@ -20,7 +20,7 @@ public class DodgeMain : MonoBehaviour {
 	
 	void Update()
 	{
-		if(Config.Step==1)
+		if(Config.Step==Config.stepInGame)
 		{
 			Config.currentScore = aicars.Count;
 		}
@@ -29,7 +29,7 @@ public class DodgeMain : MonoBehaviour {
 	// Ajouter un drapeau si passe dessus pour evite de refaire des particules etc...
 	public void CollisionAi(AIMain aicar)
 	{
-		if(Config.Step!=1) return;
+		if(Config.Step!=Config.stepInGame) return;
 		if(aicars.Contains(aicar)) return;
 		
 		aicars.Add(aicar);
@@ -52,7 +52,7 @@ public class DodgeMain : MonoBehaviour {
 			Config.winNbStar = 1;
 		}
 		Config.winScore = myResult.ToString();
-		Config.Step = 2;
+		Config.Step = Config.stepFin;
 		myWinLostGui.ShowResultBox(true,Config.winNbStar, Config.winScore);
 	}
 }

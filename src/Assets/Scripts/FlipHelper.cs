@@ -13,7 +13,7 @@ public class FlipHelper : MonoBehaviour {
 	}
 	
 	void Update () {
-		if(Config.Step!=1) return;
+		if(Config.Step!=Config.stepInGame) return;
 		
 		if ( thisTransform.up.y > 0 )
 		{

@@ -71,7 +71,7 @@ public class FollowCar : MonoBehaviour {
 	
 	void Update()
 	{
-		if(waitBegin!=0 && countBegin!=waitBegin && Config.Step==1)
+		if(waitBegin!=0 && countBegin!=waitBegin && Config.Step==Config.stepInGame)
 		{
 			countBegin+=Time.deltaTime;
 			if(countBegin>waitBegin)
@@ -82,7 +82,7 @@ public class FollowCar : MonoBehaviour {
 			}
 		}
 		
-		if(Config.Step!=1 ) return;
+		if(Config.Step!=Config.stepInGame ) return;
 		
 		v2Heli.x = myCar.position.x;
 		v2Heli.y = myCar.position.z;
@@ -143,7 +143,7 @@ public class FollowCar : MonoBehaviour {
 		myWrite.hasFailedExplication=true;
 		myWrite.failedExplication = msg;
 		myWrite.ecrireMission("Mission  Failed", 1);
-		Config.Step=6;
+		Config.Step=Config.stepFinFailed;
 		myWinLostGui.ShowResultBox(false,0,string.Empty);
 	}
 	
@@ -174,7 +174,7 @@ public class FollowCar : MonoBehaviour {
         
         myWrite.changeTextFin();
 		
-		Config.Step = 2;
+		Config.Step = Config.stepFin;
 		myWinLostGui.ShowResultBox(true,Config.winNbStar, Config.winScore);
 	}
 	

@@ -24,7 +24,7 @@ public class FreeMode : MonoBehaviour {
 	
 	void OnGUI ()
 	{
-		if(Config.Step!=1 && Config.Step!=5) return;
+		if(Config.Step!=Config.stepInGame && Config.Step!=Config.stepInGameButNotReady) return;
 		
 		GUI.skin = Config.guiskin;
 		GUI.depth = 1;

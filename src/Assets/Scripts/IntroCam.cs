@@ -55,7 +55,7 @@ public class IntroCam : MonoBehaviour
 		if(tmpIntroCam==null)
 		{
 			enabled = false;
-			Config.Step=0;
+			Config.Step=Config.stepRotation;
 			return;
 		}
 		myAudio = tmpIntroCam.audio;
@@ -99,7 +99,7 @@ public class IntroCam : MonoBehaviour
 	// Update is called once per frame
 	void LateUpdate ()
 	{
-		if(Config.Step!=7)
+		if(Config.Step!=Config.stepIntroCam)
 			return;
 			
 			
@@ -112,7 +112,7 @@ public class IntroCam : MonoBehaviour
 			if(wait2sec>=0.5f)
 			{
 				myWrite.Clear();
-				Config.Step = 0;
+				Config.Step = Config.stepRotation;
 				
 				return;
 			}
@@ -249,7 +249,7 @@ public class IntroCam : MonoBehaviour
 			else//fin de l'anim
 			{
 				//On revient au point de depart
-				Config.Step = 0;
+				Config.Step = Config.stepRotation;
 				
 				
 				//reset var

@@ -10,7 +10,7 @@ public class Klaxon : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	if(Config.Step==0) {
+	if(Config.Step==Config.stepRotation) {
    		Invoke("PlaySound",0f);
    		enabled=false;
 		}

@@ -28,7 +28,7 @@ public class NoescapeMain : MonoBehaviour {
 	
 	void Update(){
 		
-		if(Config.Step!=1 ) return;
+		if(Config.Step!=Config.stepInGame ) return;
 		bool isAllFin = true;
 		foreach(AIMain mycar in AIcars)
 		{
@@ -45,7 +45,7 @@ public class NoescapeMain : MonoBehaviour {
 	}
 	
 	public void touchWater(bool playMusic){
-		if(Config.Step!=1) return;
+		if(Config.Step!=Config.stepInGame) return;
 		
 		Config.currentScore++;
 		if(playMusic)
@@ -70,7 +70,7 @@ public class NoescapeMain : MonoBehaviour {
 				myWrite.failedExplication = "The robber escaped...";
 			
 			myWrite.ecrireMission("Mission  Failed", 1);
-			Config.Step=6;
+			Config.Step=Config.stepFinFailed;
 			myWinLostGui.ShowResultBox(false,0,string.Empty);
 		}else{
 			missionOK();
@@ -94,7 +94,7 @@ public class NoescapeMain : MonoBehaviour {
 			Config.winNbStar = 1;
 		}
 		Config.winScore = score.ToString();
-		Config.Step = 2;
+		Config.Step = Config.stepFin;
 		myWinLostGui.ShowResultBox(true,Config.winNbStar, Config.winScore);	
 	}
 	

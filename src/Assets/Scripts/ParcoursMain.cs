@@ -44,7 +44,7 @@ public class ParcoursMain : MonoBehaviour {
 		//Fin BEacon
 		if(isBeaconEndMission)
 		{
-			if(Config.Step==1 || Config.Step==5)
+			if(Config.Step==Config.stepInGame || Config.Step==Config.stepInGameButNotReady)
 			{
 				float dist = Vector3.Distance(Airplane.position, myPlayer.transform.position);
 				Config.currentScore2 = Mathf.RoundToInt(dist/8);
@@ -71,7 +71,7 @@ public class ParcoursMain : MonoBehaviour {
 		
 		if(isBeaconEndMission)
 		{
-			Config.Step = 2;
+			Config.Step = Config.stepFin;
 			myWinLostGui.ShowResultBox(true,Config.winNbStar, Config.winScore);
 		}
 	}

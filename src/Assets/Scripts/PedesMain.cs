@@ -21,7 +21,7 @@ public class PedesMain : MonoBehaviour {
 	}
 
 	void Update() {
-		if (Config.Step != 1) return;
+		if (Config.Step != Config.stepInGame) return;
 		int hit = 0;
 		foreach (AIMain pedes in allPedes) {
 			if (pedes.inWater) hit++; // knocked down
@@ -32,7 +32,7 @@ public class PedesMain : MonoBehaviour {
 			timeLeft = 0;
 			myWrite.hasFailedExplication = true;
 			myWrite.failedExplication = "Time is over...";
-			Config.Step = 6;
+			Config.Step = Config.stepFinFailed;
 			myWinLostGui.ShowResultBox(false, 0, "");
 		}
 		Config.winScore = timeLeft.ToString("F1");
@@ -48,7 +48,7 @@ public class PedesMain : MonoBehaviour {
 			Config.winNbStar = 1;
 		}
 		Config.winScore = myResult.ToString();
-		Config.Step = 2;
+		Config.Step = Config.stepFin;
 		myWinLostGui.ShowResultBox(true, Config.winNbStar, Config.winScore);
 	}
 }

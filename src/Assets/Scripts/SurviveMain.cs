@@ -20,7 +20,7 @@ public class SurviveMain : MonoBehaviour {
 			Config.winNbStar = 1;
 		}
 		Config.winScore = myResult.ToString();
-		Config.Step = 2;
+		Config.Step = Config.stepFin;
 		myWinLostGui.ShowResultBox(true, Config.winNbStar, Config.winScore);
 	}
 }

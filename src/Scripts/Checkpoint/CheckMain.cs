@@ -61,7 +61,7 @@ public class CheckMain : MonoBehaviour {
 	
 	void Update () {
 		if (!isCheckpointMainMission) return;
-		if (Config.Step!=1) return;
+		if (Config.Step!=Config.stepInGame) return;
 		if (isFinnished) return;
 		mytime+=Time.deltaTime;
 		Config.winScore=mytime.ToString("F1");
@@ -73,7 +73,7 @@ public class CheckMain : MonoBehaviour {
 	}
 	
 	public void validCheckPoint() {
-		if (Config.Step!=1) return;
+		if (Config.Step!=Config.stepInGame) return;
 		
 		currentCheck.stopClignote();	
 	
@@ -112,7 +112,7 @@ public class CheckMain : MonoBehaviour {
 						Config.winNbStar=1;	
 					}
 					
-					Config.Step=2;	
+					Config.Step=Config.stepFin;	
 					myWinLostGui.ShowResultBox(true,Config.winNbStar,Config.winScore);
 
 				} else if (Config.currentMISSION.opt1==3) {

@@ -9,7 +9,7 @@ public class ConeTouched : MonoBehaviour {
 	}
 	
 	void OnCollisionEnter (Collision check) {		
-		if (Config.Step!=1) return;
+		if (Config.Step!=Config.stepInGame) return;
 		if (check.gameObject.layer!=8) return; // AIRCRAFT		
 		myCheckmain.TouchCone();
 	}

@@ -28,7 +28,7 @@ public class RaceCheckpoint : MonoBehaviour {
 	}
 
 	public void validCheckPoint() {
-		if (Config.Step != 1 || isFinnished) return;
+		if (Config.Step != Config.stepInGame || isFinnished) return;
 		int lap = Mathf.RoundToInt(Config.currentScore);
 
 		// position : the AI cars already there on this lap, plus me
@@ -61,7 +61,7 @@ public class RaceCheckpoint : MonoBehaviour {
 			Config.winNbStar = 1;
 		}
 		Config.winScore = Mathf.RoundToInt(pos).ToString();
-		Config.Step = 2;
+		Config.Step = Config.stepFin;
 		myWinLostGui.ShowResultBox(true, Config.winNbStar, Config.winScore);
 	}
 }

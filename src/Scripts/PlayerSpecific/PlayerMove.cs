@@ -33,9 +33,9 @@ public class PlayerMove : MonoBehaviour {
 
     #region  Haveractions
     public void Forward(float force) { // from -1 to 1	
-        if (Config.Step!=1) {
-            if (Config.Step == 5 && force != 0) {
-                Config.Step = 1;
+        if (Config.Step!=Config.stepInGame) {
+            if (Config.Step == Config.stepInGameButNotReady && force != 0) {
+                Config.Step = Config.stepInGame;
             }
             return;
         }
@@ -52,9 +52,9 @@ public class PlayerMove : MonoBehaviour {
     }
 
     public void Turn(float force) {		
-        if (Config.Step!=1) {
-            if (Config.Step == 5 && force != 0) {
-                Config.Step = 1;
+        if (Config.Step!=Config.stepInGame) {
+            if (Config.Step == Config.stepInGameButNotReady && force != 0) {
+                Config.Step = Config.stepInGame;
             }
             return;
         }
@@ -72,7 +72,7 @@ public class PlayerMove : MonoBehaviour {
     }
 
     public void ResetView(bool b) {
-        if (Config.Step!=1 && Config.Step!=5) return;
+        if (Config.Step!=Config.stepInGame && Config.Step!=Config.stepInGameButNotReady) return;
         myCameraMove.setResetView(b);
     }
 
@@ -81,12 +81,12 @@ public class PlayerMove : MonoBehaviour {
     }
 
     public void Action() {
-        if (Config.Step!=1 && Config.Step!=5) return;
+        if (Config.Step!=Config.stepInGame && Config.Step!=Config.stepInGameButNotReady) return;
         // rien pour le moment
     }
 
     public void Breaks() {
-        if (Config.Step!=1 && Config.Step!=5) return;
+        if (Config.Step!=Config.stepInGame && Config.Step!=Config.stepInGameButNotReady) return;
         bool retour=myGyrophare.SetGyro();
         myGui.RefreshBreakTexture(!retour);
     }

@@ -67,7 +67,7 @@ public class RollMain : MonoBehaviour
 
      void Update()
      {
-         if (Config.Step != 1 && Config.Step != 5)
+         if (Config.Step != Config.stepInGame && Config.Step != Config.stepInGameButNotReady)
          {
              return;
          }
@@ -240,13 +240,13 @@ public class RollMain : MonoBehaviour
 	
 	void missionFIN()
     {
-    	Config.Step = 2;
+    	Config.Step = Config.stepFin;
 		myWinLostGui.ShowResultBox(true, Config.winNbStar, Config.winScore);
 	}
 
     void OnGUI()
     {
-        if (Config.Step != 1)
+        if (Config.Step != Config.stepInGame)
         {
             return;
         }

@@ -99,19 +99,19 @@ public class Skywriting : MonoBehaviour
         }
 		
 		// Si pause, on sort
-		if(Config.Step==2)
+		if(Config.Step==Config.stepFin)
         {
 			return;
 		}
 		
 		// Si on a fini, on coupe le smoke
-		if(Config.Step==6)
+		if(Config.Step==Config.stepFinFailed)
         {
 			SmokeEffect.particleEmitter.emit = false;
 			return;
 		}
 		
-		if(Config.Step==1)
+		if(Config.Step==Config.stepInGame)
         {
             timeMsg += Time.deltaTime;
             if (timeMsg > 5)
@@ -176,7 +176,7 @@ public class Skywriting : MonoBehaviour
 
     void LateUpdate()
     {
-		if(Config.Step==2)
+		if(Config.Step==Config.stepFin)
         {
 			return;
 		}
@@ -222,7 +222,7 @@ public class Skywriting : MonoBehaviour
 	    Config.winScore = Config.currentScore.ToString();
 	    
 	    // Show final result
-		Config.Step = 2;
+		Config.Step = Config.stepFin;
 		myWinLostGui.ShowResultBox(true, Config.winNbStar, Config.winScore);
 	}
     
@@ -231,7 +231,7 @@ public class Skywriting : MonoBehaviour
     private Rect rectTexture;
     void OnGUI()
     {
-        if (Config.Step != 1 && Config.Step != 5)
+        if (Config.Step != Config.stepInGame && Config.Step != Config.stepInGameButNotReady)
         {
             return;
         }

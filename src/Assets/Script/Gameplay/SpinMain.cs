@@ -66,7 +66,7 @@ public class SpinMain : MonoBehaviour
 
     void Update()
     {
-        if (Config.Step != 1 &&Config.Step!=5)
+        if (Config.Step != Config.stepInGame &&Config.Step!=Config.stepInGameButNotReady)
         {
             return;
         }
@@ -289,13 +289,13 @@ public class SpinMain : MonoBehaviour
 
     void missionFIN()
     {
-        Config.Step = 2;
+        Config.Step = Config.stepFin;
         myWinLostGui.ShowResultBox(true, Config.winNbStar, Config.winScore);
     }
     
     void OnGUI()
     {
-        if (Config.Step != 1)
+        if (Config.Step != Config.stepInGame)
         {
             return;
         }

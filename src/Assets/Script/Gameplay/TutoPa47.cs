@@ -44,7 +44,7 @@ public class TutoPa47 : MonoBehaviour
 
     void Update()
     {
-        if (Config.Step == 1)
+        if (Config.Step == Config.stepInGame)
         {
             timeMsg += Time.deltaTime;
             if (timeMsg > 8)
@@ -87,7 +87,7 @@ public class TutoPa47 : MonoBehaviour
 	    Config.winScore = Config.currentScore.ToString();
 	    
 	    // Show final result
-		Config.Step = 2;
+		Config.Step = Config.stepFin;
 		myWinLostGui.ShowResultBox(true, Config.winNbStar, Config.winScore);
 	}
 }

@@ -68,7 +68,7 @@ public class UpsideCheck : MonoBehaviour
 
     void Update()
     {
-        if (Config.Step == 1 && !isFinnished)
+        if (Config.Step == Config.stepInGame && !isFinnished)
         {
             timeMsg += Time.deltaTime;
             if (timeMsg > 5 && !beaconActive)
@@ -166,7 +166,7 @@ public class UpsideCheck : MonoBehaviour
 	    Config.winScore = Config.currentScore.ToString();
 	    
 	    // Show final result
-		Config.Step = 2;
+		Config.Step = Config.stepFin;
 		myWinLostGui.ShowResultBox(true, Config.winNbStar, Config.winScore);
 	}
 }

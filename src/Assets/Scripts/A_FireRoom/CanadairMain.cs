@@ -74,13 +74,13 @@ public class CanadairMain : MonoBehaviour {
 
 	void Update()
 	{
-		if(Config.Step == 2 || Config.Step == 6)
+		if(Config.Step == Config.stepFin || Config.Step == Config.stepFinFailed)
 		{
 			isVidange = false;
 			audioWaterfall.Pause();
 			WaterFall.emit = false;
 			myGui.RefreshCanadairTexture(false);
-			if(Config.Step == 6)
+			if(Config.Step == Config.stepFinFailed)
 				Watter.isTrigger = true;
 			return;
 		}
@@ -158,7 +158,7 @@ public class CanadairMain : MonoBehaviour {
 
 	public void missionOK()
 	{
-		Config.Step = 2;	
+		Config.Step = Config.stepFin;	
 		myWinLostGui.ShowResultBox(true, Config.winNbStar,Config.winScore);
 	}
 
@@ -171,7 +171,7 @@ public class CanadairMain : MonoBehaviour {
 
 	void OnGUI()
 	{
-		if(Config.Step != 1 && Config.Step != 5)
+		if(Config.Step != Config.stepInGame && Config.Step != Config.stepInGameButNotReady)
 			return;
 		
 		rectTexture.y =  myWrite.labelRectLeft.y + myWrite.labelRectLeft.height + 4*Config.WidthRatio;

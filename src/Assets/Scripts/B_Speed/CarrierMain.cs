@@ -22,7 +22,7 @@ public class CarrierMain : MonoBehaviour {
 
 	void Update()
 	{
-		if(Config.Step != 1 || isFinnished)
+		if(Config.Step != Config.stepInGame || isFinnished)
 			return;
 		
 		float distanceBeacon = Vector2.Distance(new Vector2(Beacon.position.x, Beacon.position.z), new Vector2(myCraft.position.x, myCraft.position.z));
@@ -59,7 +59,7 @@ public class CarrierMain : MonoBehaviour {
 		}
 		Config.winScore = Config.currentScore.ToString();
 		
-		Config.Step = 2;
+		Config.Step = Config.stepFin;
 		myWinLostGui.ShowResultBox(true, Config.winNbStar, Config.winScore);
 	}
 }

@@ -45,7 +45,7 @@ public class EndMission : MonoBehaviour {
 
 	void Update () 
 	{
-		if(!isOn  || Config.Step != 1 || !myWarn.isWarning)
+		if(!isOn  || Config.Step != Config.stepInGame || !myWarn.isWarning)
 			return;
 		timeOn+=Time.deltaTime;
 		if(timeOn > 1.2f)
@@ -63,7 +63,7 @@ public class EndMission : MonoBehaviour {
 			else if(Config.currentMISSION.Type == 7)
 				((PubMain)myMission.GetComponent(typeof(PubMain))).missionOK();
 
-			Config.Step = 2;
+			Config.Step = Config.stepFin;
 			myWinLostGui.ShowResultBox(true, Config.winNbStar,Config.winScore);
 		}
 	}

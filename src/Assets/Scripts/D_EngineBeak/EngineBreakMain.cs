@@ -44,13 +44,13 @@ public class EngineBreakMain : MonoBehaviour {
 		SmokeEffect.position = myCraft.position + myCraft.forward*smokePos.z + myCraft.right*smokePos.x + myCraft.up*smokePos.y;
 		SmokeEffect.rotation = myCraft.rotation;
 		
-		if(Config.Step == 2 ||Config.Step == 6)
+		if(Config.Step == Config.stepFin ||Config.Step == Config.stepFinFailed)
 		{
 			if(audioAlarm.isPlaying)
 			{
 				audioAlarm.Stop();
 			}
-			if(Config.Step == 6)
+			if(Config.Step == Config.stepFinFailed)
 				SmokeEffect.particleEmitter.emit = false;
 			return ;
 		}
@@ -148,7 +148,7 @@ public class EngineBreakMain : MonoBehaviour {
 		}
 		Config.winScore = Config.currentScore.ToString();
 		
-		Config.Step = 2;
+		Config.Step = Config.stepFin;
 		myWinLostGui.ShowResultBox(true, Config.winNbStar, Config.winScore);
 	}
 }

@@ -48,9 +48,9 @@ public class AirCheckMain : MonoBehaviour {
 
 	void Update()
 	{
-		if(Config.Step == 6 && Watter)
+		if(Config.Step == Config.stepFinFailed && Watter)
 			Watter.isTrigger = true;
-		if(Config.Step == 1 && !isFinnished)
+		if(Config.Step == Config.stepInGame && !isFinnished)
 		{
 			timeMsg += Time.deltaTime;
 			if(timeMsg > 5)
@@ -59,12 +59,12 @@ public class AirCheckMain : MonoBehaviour {
 				ShowMsgTurn();
 			}
 		}
-		if(isFinnished && myWarn == null && Config.Step == 1)
+		if(isFinnished && myWarn == null && Config.Step == Config.stepInGame)
 		{
 			float distanceBeacon = Vector2.Distance(new Vector2(Beacon.transform.position.x, Beacon.transform.position.z), new Vector2(myAircraft.position.x, myAircraft.position.z));
 			if (myCraft.vitesseSpeed01 < 0.1f && distanceBeacon < 80) 
 			{
-				Config.Step = 2;
+				Config.Step = Config.stepFin;
 				myWinLostGui.ShowResultBox(true, Config.winNbStar,Config.winScore);
 			}
 		}

@@ -14,7 +14,7 @@ public class Endmission2 : MonoBehaviour {
 	}
 	void OnTriggerEnter(Collider check)
 	{
-		if(Config.Step != 1)
+		if(Config.Step != Config.stepInGame)
 			return;
 		if(check.gameObject.layer == 8 && !isFin)
 		{
@@ -26,7 +26,7 @@ public class Endmission2 : MonoBehaviour {
 	void FIN () 
 	{
 
-		if(Config.Step != 1)
+		if(Config.Step != Config.stepInGame)
 			return;
 		if(Config.currentMISSION.Type == 27)
 		{
@@ -34,7 +34,7 @@ public class Endmission2 : MonoBehaviour {
 		}
 		else if(Config.currentMISSION.Type == 5)
 		{
-			Config.Step = 2;
+			Config.Step = Config.stepFin;
 			myWinLostGui.ShowResultBox(true, Config.winNbStar,Config.winScore);
 		}
 		else if(Config.currentMISSION.Type == 28)

@@ -21,7 +21,7 @@ public class ExplodeAll : MonoBehaviour {
 		if (Config.DEBUG){
 			Utils.Log("CRASH FORCE "+Force);
 		}
-		Config.Step = 6;
+		Config.Step = Config.stepFinFailed;
 		
 		audio.volume = Mathf.Lerp(0.2f,0.6f,(float)Force/3);
 		audio.Play();

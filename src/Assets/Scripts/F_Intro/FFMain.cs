@@ -27,13 +27,13 @@ public class FFMain : MonoBehaviour {
 
 	void Update()
 	{
-		if(Config.Step == 6 && Watter)
+		if(Config.Step == Config.stepFinFailed && Watter)
 		{
 			Watter.isTrigger = true;
 		}
 
 
-		if(Config.Step != 1 || isFinnished)
+		if(Config.Step != Config.stepInGame || isFinnished)
 			return;
 
 		
@@ -50,7 +50,7 @@ public class FFMain : MonoBehaviour {
 		Config.winNbStar = 3;
 		Config.winScore = string.Empty;
 		
-		Config.Step = 2;
+		Config.Step = Config.stepFin;
 		myWinLostGui.ShowResultBox(true, Config.winNbStar,Config.winScore);
 	}
 }

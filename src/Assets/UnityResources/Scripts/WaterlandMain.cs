@@ -55,9 +55,9 @@ public class WaterlandMain : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (Config.Step==2 || Config.Step==6){
+		if (Config.Step==Config.stepFin || Config.Step==Config.stepFinFailed){
 			if (audioAlarm.isPlaying) audioAlarm.Stop();
-			if (Config.Step==6) {
+			if (Config.Step==Config.stepFinFailed) {
 				SmokeEffect.particleEmitter.emit = false;
 				Watter.isTrigger = true;
 			}
@@ -102,7 +102,7 @@ public class WaterlandMain : MonoBehaviour {
 		else if (Config.currentScore>=Config.currentMISSION.star2){ Config.winNbStar=2;}
 		else Config.winNbStar=1;
 		Config.winScore = Config.currentScore.ToString();
-		Config.Step=2;
+		Config.Step=Config.stepFin;
 		myWinLostGui.ShowResultBox(true,Config.winNbStar,Config.winScore);
 	}
 	

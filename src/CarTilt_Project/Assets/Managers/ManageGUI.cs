@@ -262,7 +262,7 @@ public class ManageGUI : MonoBehaviour
 
 	void  OnGUI  ()
 	{
-		if (Config.Step == 2 || Config.Step == 6)
+		if (Config.Step == Config.stepFin || Config.Step == Config.stepFinFailed)
 			return;
 		
 		GUI.skin = Config.guiskin;

@@ -124,13 +124,13 @@ public class PauseGui : MonoBehaviour {
 	
 	public void askForPause()
 	{
-		if (Config.Step == 2 || Config.Step == 6) { AudioListener.pause = true; return; }
+		if (Config.Step == Config.stepFin || Config.Step == Config.stepFinFailed) { AudioListener.pause = true; return; }
 
-		if (Config.Step != 3)
+		if (Config.Step != Config.stepPause)
 		{
 
 			Config.LastStep = Config.Step;
-			Config.Step = 3;
+			Config.Step = Config.stepPause;
 			allControl.SetActive(false);
 			Config.showGUI = false;
 			myWrite.ecrirePause();
@@ -150,8 +150,8 @@ public class PauseGui : MonoBehaviour {
 					AudioListener.pause = false;
 
             Config.Step = Config.LastStep;
-			if (Config.Step == 7)
-				Config.Step = 0;
+			if (Config.Step == Config.stepIntroCam)
+				Config.Step = Config.stepRotation;
 
 			myWrite.clearPause();
 

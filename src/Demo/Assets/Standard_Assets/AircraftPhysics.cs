@@ -256,7 +256,7 @@ public class AircraftPhysics : MonoBehaviour {
 			TrailerAile.rotation = thisRigidbody.rotation;
 		}
 		
-		if((Config.Step == 2 || Config.Step == 6)){
+		if((Config.Step == Config.stepFin || Config.Step == Config.stepFinFailed)){
 			ModeleHelice.gameObject.SetActive(true);
 			if(ModeleHelice2 != null) ModeleHelice2.gameObject.SetActive(true);
 			
@@ -347,7 +347,7 @@ public class AircraftPhysics : MonoBehaviour {
 				}
 			}
 		
-			if(Config.Step==0 && Config.currentMISSION.initSpeed == 0.0f){
+			if(Config.Step==Config.stepRotation && Config.currentMISSION.initSpeed == 0.0f){
 				propBegin += Time.deltaTime*6.0f;
 				if(propBegin > 12.0f) propBegin = 12.0f;
 				ModeleHelice.Rotate(0.0f, 0.0f, propBegin*(Time.deltaTime*60.0f));
@@ -373,7 +373,7 @@ public class AircraftPhysics : MonoBehaviour {
 	
 	void FixedUpdate(){
 		
-		if((Config.Step == 2 && !Config.currentMISSION.EndEngineContinue) || Config.Step == 6) return;
+		if((Config.Step == Config.stepFin && !Config.currentMISSION.EndEngineContinue) || Config.Step == Config.stepFinFailed) return;
 		
 		switch(Status)
 		{
@@ -698,7 +698,7 @@ public class AircraftPhysics : MonoBehaviour {
 	
 	void OnCollisionStay(Collision other)
 	{
-		if(Config.Step != 1 && Config.Step != 5) return;
+		if(Config.Step != Config.stepInGame && Config.Step != Config.stepInGameButNotReady) return;
 		
 		if(other.gameObject.CompareTag("Balloon")) return;
 		
@@ -720,7 +720,7 @@ public class AircraftPhysics : MonoBehaviour {
 	
 	void OnCollisionEnter(Collision other)
 	{			
-		if(Config.Step != 1 && Config.Step != 5) return;
+		if(Config.Step != Config.stepInGame && Config.Step != Config.stepInGameButNotReady) return;
 		
 		if(other.gameObject.CompareTag("Balloon")) return;
 		
@@ -843,7 +843,7 @@ public class AircraftPhysics : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider check){
 		
-		if(Config.Step != 1 && Config.Step != 5) return;
+		if(Config.Step != Config.stepInGame && Config.Step != Config.stepInGameButNotReady) return;
 		
 		if(check.gameObject.layer == 4){
 			FailedWater();
@@ -865,7 +865,7 @@ public class AircraftPhysics : MonoBehaviour {
 	}
 	
 	void CrashLimit(){
-		if(Config.Step != 1 && Config.Step != 5) return;
+		if(Config.Step != Config.stepInGame && Config.Step != Config.stepInGameButNotReady) return;
 		
 		myWrite.hasFailedExplication = true;
 		myWrite.failedExplication = "Aircraft out of control...";
@@ -878,20 +878,20 @@ public class AircraftPhysics : MonoBehaviour {
 		thisRigidbody.angularDrag = 0.8f;
 		thisRigidbody.AddRelativeTorque(new Vector3(3000,2000*Utils.nbRandomSens(),2000*Utils.nbRandomSens()), ForceMode.Impulse);
 		Instantiate(heliSplash, thisTransform.position, thisTransform.rotation);
-		Config.Step=6; myWinLostGui.ShowResultBox(false,0,string.Empty);
+		Config.Step=Config.stepFinFailed; myWinLostGui.ShowResultBox(false,0,string.Empty);
 	}
 	
 	public void FailedInAir(){
 		thisRigidbody.useGravity = true;
 		thisRigidbody.AddForce(new Vector3(0,-5000,0), ForceMode.Impulse);
-		Config.Step=6; myWinLostGui.ShowResultBox(false,0,string.Empty);
+		Config.Step=Config.stepFinFailed; myWinLostGui.ShowResultBox(false,0,string.Empty);
 	}
 	
 	public void StopAll(){
 		myAudioWind.Pause();
 		Breaks = false;
 		
-		if(!Config.currentMISSION.EndEngineContinue || Config.Step == 6){
+		if(!Config.currentMISSION.EndEngineContinue || Config.Step == Config.stepFinFailed){
 			bTrailerAile = false;
 		}
 		

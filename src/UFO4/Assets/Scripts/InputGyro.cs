@@ -27,7 +27,7 @@ public class InputGyro : MonoBehaviour {
 
 		getNormalizeGyroValue();
 
-		if (Config.Step == 5) { // on verifie si on est Prepare !
+		if (Config.Step == Config.stepInGameButNotReady) { // on verifie si on est Prepare !
 			ResetRoll();
 		}
 		

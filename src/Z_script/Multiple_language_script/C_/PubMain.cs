@@ -84,7 +84,7 @@ public class PubMain : MonoBehaviour {
 	}
 	
 	public void validCheckPoint(){
-		if(Config.Step!=1){
+		if(Config.Step!=Config.stepInGame){
 			return;
 		}
 		currentCheck.stopClignote();

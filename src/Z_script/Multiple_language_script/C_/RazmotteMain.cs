@@ -52,7 +52,7 @@ private string Msg1;
 	
 	
 	void Update () {
-		if(!isFinnished && Config.Step==1){
+		if(!isFinnished && Config.Step==Config.stepInGame){
 			if(myCraft.Status!=AircraftPhysics.StatusEnum.Fly && !CanGround){
 				missionFAIL("Don't touch the ground\nbefore the runway");
 				return;
@@ -102,7 +102,7 @@ private string Msg1;
 			Config.winNbStar=1;
 		}
 		Config.winScore=Config.currentScore.ToString();
-		Config.Step=2;
+		Config.Step=Config.stepFin;
 		myWinLostGui.ShowResultBox(true,Config.winNbStar,Config.winScore);
 	}
 	

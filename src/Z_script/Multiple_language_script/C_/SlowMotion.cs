@@ -132,7 +132,7 @@ public class SlowMotion : MonoBehaviour {
 		
 		
 		Step=1;
-		Config.Step=4;
+		Config.Step=Config.stepSlowMotion;
 		
 		
 		
@@ -156,7 +156,7 @@ public class SlowMotion : MonoBehaviour {
 		slowCam.camera.enabled=false;
 		
 		Step=0;
-		Config.Step=1;
+		Config.Step=Config.stepInGame;
 		
 		Time.timeScale 		= 1f;
 		Time.fixedDeltaTime = 0.02f;

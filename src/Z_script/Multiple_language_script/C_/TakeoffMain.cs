@@ -53,7 +53,7 @@ public class TakeoffMain : MonoBehaviour {
 	
 	void Update () {
 		
-		if (Config.Step == 1  && !isFinnished) {
+		if (Config.Step == Config.stepInGame  && !isFinnished) {
 			
 			//initialisation mode takeoff
 			if (!isTakeoff && myAircraft.Status != AircraftPhysics.StatusEnum.Ground ) {
@@ -73,7 +73,7 @@ public class TakeoffMain : MonoBehaviour {
 	
 	
 	public void validCheckPoint(){
-		if(Config.Step!=1){
+		if(Config.Step!=Config.stepInGame){
 			return;
 		}
 		currentCheck.stopClignote();
@@ -90,13 +90,13 @@ public class TakeoffMain : MonoBehaviour {
 				Config.winNbStar=1;
 			}
 			Config.winScore=Config.currentScore.ToString();
-			Config.Step=2;
+			Config.Step=Config.stepFin;
 			myWinLostGui.ShowResultBox(true,Config.winNbStar,Config.winScore);
 		}
 	}
 	
 	void OnGUI(){
-		if(Config.Step==1 || Config.Step==5){
+		if(Config.Step==Config.stepInGame || Config.Step==Config.stepInGameButNotReady){
 			GUI.skin = Config.guiskin;
 
 			if(!initLabelPad){

@@ -8,7 +8,7 @@ public class TakeoffZone : MonoBehaviour {
 	}
 
 	void OnTriggerEnter ( Collider check  ) {
-		if(Config.Step!=1){
+		if(Config.Step!=Config.stepInGame){
 			return;
 		}
 		

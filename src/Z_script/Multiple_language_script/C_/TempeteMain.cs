@@ -89,7 +89,7 @@ public class TempeteMain : MonoBehaviour {
 		
 		
 		
-		if(!isFinnished && Config.Step==1){
+		if(!isFinnished && Config.Step==Config.stepInGame){
 			
 			if(myCraft.Status!=AircraftPhysics.StatusEnum.Fly){
 				RESETALL();
@@ -160,7 +160,7 @@ public class TempeteMain : MonoBehaviour {
 			Config.winNbStar=1;
 		}
 		Config.winScore=Config.currentScore.ToString();
-		Config.Step=2;
+		Config.Step=Config.stepFin;
 		myWinLostGui.ShowResultBox(true,Config.winNbStar,Config.winScore);
 	}
 	
