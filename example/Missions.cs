@@ -16,7 +16,7 @@ namespace Example
 			var cars = new List<GameObject>();
 			var rig = new List<Type> { typeof(MyAircraft), typeof(InputClavier), typeof(InputTactil), typeof(InputGyro), typeof(PlayerMove), typeof(CarPhysics) };
 			if (!plane) rig.AddRange(new[] { typeof(FlipHelper), typeof(Klaxon) });
-			for (int i = 0; i < (m.Type == 0 && !plane ? 3 : 1); i++) cars.Add(Car("Player", 8, rig.ToArray()));
+			for (int i = 0; i < (m.Type == Config.typeFreeFlight && !plane ? 3 : 1); i++) cars.Add(Car("Player", 8, rig.ToArray()));
 			player = cars[0];
 			foreach (var car in cars)
 			{
@@ -29,7 +29,7 @@ namespace Example
 				gyro.gyro1.red = Under(gyro.gyro1.gameObject, "Red", typeof(LensFlare)).GetComponent<LensFlare>();
 				gyro.audioSiren = Under(car, "Siren", typeof(AudioSource), typeof(Siren)).GetComponent<Siren>();
 				Under(car, "PlayerBody").layer = 10;
-				if (m.Type == 0 && !plane) car.SetActive(false);
+				if (m.Type == Config.typeFreeFlight && !plane) car.SetActive(false);
 			}
 
 			var cam = New("Main Camera", typeof(AudioSource), typeof(Camera), typeof(Write), typeof(CameraMove), typeof(MusicFond), typeof(IntroCam));
@@ -67,8 +67,8 @@ namespace Example
 				var pad = New("Pad", typeof(Clignote));
 				pad.transform.position = new Vector3(0, 0, 200);
 				Under(pad, "PadLight", typeof(Renderer));
-				pad.GetComponent<Clignote>().isWarning = !(copter || m.Type == 5 || m.Type == 23 || m.Type == 7 || m.Type == 19); // the mission main arms it
-				if (copter || m.Type == 22 || m.Type == 23 || m.Type == 30 || m.Type == 4 || m.Type == 7 || m.Type == 19) Under(pad, "PadEnd", typeof(EndMission));
+				pad.GetComponent<Clignote>().isWarning = !(copter || m.Type == Config.typeCheckpoint || m.Type == Config.typeTransport || m.Type == Config.typePub || m.Type == Config.typeBirds); // the mission main arms it
+				if (copter || m.Type == Config.typeParcours || m.Type == Config.typeTransport || m.Type == Config.typeDemolitionCount || m.Type == Config.typeLanding || m.Type == Config.typePub || m.Type == Config.typeBirds) Under(pad, "PadEnd", typeof(EndMission));
 				else pad.AddComponent<Endmission2>();
 			}
 			if (plane)
@@ -80,16 +80,16 @@ namespace Example
 
 			switch (m.Type)
 			{
-				case 0:
+				case Config.typeFreeFlight:
 					mission.AddComponent<FreeMode>().allCars = cars.ToArray();
 					break;
-				case 23:
+				case Config.typeTransport:
 					mission.AddComponent<TransportMain>();
-					goto case 5;
-				case 28:
+					goto case Config.typeCheckpoint;
+				case Config.typeSurvive:
 					mission.AddComponent<SurviveMain>();
 					break;
-				case 5:
+				case Config.typeCheckpoint:
 					var checkMain = mission.AddComponent<CheckMain>();
 					New("MAP2", typeof(AudioSource));
 					checkMain.firstCheck = Gates(mission, 3);
@@ -97,7 +97,7 @@ namespace Example
 					if (m.opt1 == 1) Thing("Grass", 0).tag = "Grass";
 					if (m.opt1 == 2) Thing("Border", 0).tag = "Border";
 					break;
-				case 8:
+				case Config.typeFollowMe:
 					if (copter) Copter(beacon);
 					else
 					{
@@ -109,7 +109,7 @@ namespace Example
 						mission.AddComponent<AudioSource>();
 					}
 					break;
-				case 24:
+				case Config.typeRace:
 					var race = mission.AddComponent<RaceCheckpoint>();
 					mission.AddComponent<AudioSource>();
 					race.firstCheck = Gates(mission, 3);
@@ -117,31 +117,31 @@ namespace Example
 					for (int i = 1; i <= 3; i++) AiCar("AI" + i, new Vector3(4 * i, 0, -5), path).GetComponent<AIMain>().waitBeginDist = 1000;
 					New("ControlAI", typeof(ControlAI)).GetComponent<ControlAI>().myPlayer = player.transform;
 					break;
-				case 25:
+				case Config.typeNoEscape:
 					var noEscape = mission.AddComponent<NoescapeMain>();
 					mission.AddComponent<AudioSource>();
 					var escapePath = Path("AIPath", 3);
 					noEscape.AIcars = Enumerable.Range(1, (int)m.opt2).Select(i => AiCar("AI" + i, new Vector3(5 * i, 0, 20), escapePath).GetComponent<AIMain>()).ToArray();
 					foreach (var ai in noEscape.AIcars) ai.canExplose = m.opt3 == 1;
 					break;
-				case 26:
-				case 30:
-					if (m.Type == 26) mission.AddComponent<DemolitionMain>().Player = player.rigidbody;
+				case Config.typeDemolition:
+				case Config.typeDemolitionCount:
+					if (m.Type == Config.typeDemolition) mission.AddComponent<DemolitionMain>().Player = player.rigidbody;
 					else mission.AddComponent<DemolitionCount>();
-					for (int i = 1; i <= (m.Type == 26 ? m.star3 : 6); i++)
+					for (int i = 1; i <= (m.Type == Config.typeDemolition ? m.star3 : 6); i++)
 					{
 						var one = Under(mission, "Object" + i, typeof(AudioSource), typeof(DemolitionOne)).GetComponent<DemolitionOne>();
 						one.timeBeforeExplode = 0.5f;
 						one.balloonExplode = BallonExplode();
 					}
 					break;
-				case 22:
+				case Config.typeParcours:
 					var parcours = mission.AddComponent<ParcoursMain>();
 					mission.AddComponent<AudioSource>();
 					for (int i = 1; i <= 2; i++) Under(mission, "Star" + i, typeof(ParcoursStar));
 					if (m.opt1 == 1) { parcours.Airplane = New("Airplane").transform; parcours.Airplane.position = new Vector3(0, 0, 100); }
 					break;
-				case 27:
+				case Config.typePedestrian:
 					var pedes = Under(mission, "Pedestrians");
 					var walk = Path("PedesPath", 2);
 					for (int i = 1; i <= 3; i++)
@@ -153,7 +153,7 @@ namespace Example
 					}
 					mission.AddComponent<PedesMain>();
 					break;
-				case 29:
+				case Config.typeDodge:
 					var dodge = mission.AddComponent<DodgeMain>();
 					mission.AddComponent<AudioSource>();
 					dodge.balloonExplode = BallonExplode();
@@ -197,7 +197,7 @@ namespace Example
 				var g = Under(parent, "Gate" + i, typeof(Renderer), typeof(BoxCollider), typeof(CheckWarn));
 				g.transform.position = new Vector3(0, 0, 50 * i);
 				var c = g.GetComponent<CheckWarn>();
-				c.StayActive = Config.currentMISSION.Type == 24; // the AI cars pass them too
+				c.StayActive = Config.currentMISSION.Type == Config.typeRace; // the AI cars pass them too
 				if (last != null) { last.nextCheck = c; c.previousCheck = last; } else first = c;
 				last = c;
 			}

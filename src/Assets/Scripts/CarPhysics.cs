@@ -18,13 +18,13 @@ public class CarPhysics : MonoBehaviour {
 		thisTransform = transform;
 		myWinLostGui = (WinLostGui)GameObject.Find("WinLostBox").GetComponent(typeof(WinLostGui));
 		
-		if(Config.currentMISSION.Type==5 )
+		if(Config.currentMISSION.Type==Config.typeCheckpoint )
 		{
 			if(Config.currentMISSION.opt1==1 || Config.currentMISSION.opt1==2)
 				myCheck = (CheckMain)GameObject.Find("Mission").GetComponent(typeof(CheckMain));
 		}
 		
-		if(Config.currentMISSION.Type==8 && Config.currentMISSION.opt3==1)
+		if(Config.currentMISSION.Type==Config.typeFollowMe && Config.currentMISSION.opt3==1)
 		{
 			myFollowCar = (FollowCar)GameObject.Find("Mission").GetComponent(typeof(FollowCar));
 		}

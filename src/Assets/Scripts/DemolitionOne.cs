@@ -16,7 +16,7 @@ public class DemolitionOne : MonoBehaviour {
 
 	void Start ()
     {
-        if (Config.currentMISSION.Type == 26)
+        if (Config.currentMISSION.Type == Config.typeDemolition)
         {
             myDemo = (DemolitionMain)GameObject.Find("Mission").GetComponent(typeof(DemolitionMain));
         }else {

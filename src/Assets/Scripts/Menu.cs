@@ -787,13 +787,13 @@ public class Menu : MonoBehaviour {
 		posStar.x = posStar.x + posStar.width + 3;
 		GUI.DrawTexture(posStar,starOn);
 		posStar.x = posStar.x + posStar.width + 5 * Config.WidthRatio;
-		if (Config.currentMISSION.Type == 5 && Config.currentMISSION.opt1 == 0) {
+		if (Config.currentMISSION.Type == Config.typeCheckpoint && Config.currentMISSION.opt1 == 0) {
 			// ne toucher aucune balise
 			GUI.Label(posStar,": No Cones touched","GameLabelWin");
-		} else if (Config.currentMISSION.Type == 5 && Config.currentMISSION.opt1 == 1) {
+		} else if (Config.currentMISSION.Type == Config.typeCheckpoint && Config.currentMISSION.opt1 == 1) {
 			// ne pas toucher la zone verte
 			GUI.Label(posStar,": No Grass touched","GameLabelWin");
-		} else if (Config.currentMISSION.Type == 5 && Config.currentMISSION.opt1 == 2) {
+		} else if (Config.currentMISSION.Type == Config.typeCheckpoint && Config.currentMISSION.opt1 == 2) {
 			// ne pas toucher zone marron
 			GUI.Label(posStar,": No Border touched","GameLabelWin");
 		} else {

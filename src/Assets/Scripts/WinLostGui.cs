@@ -218,7 +218,7 @@ public class WinLostGui : MonoBehaviour {
             float marge = 10 * Config.WidthRatio; // marge droite texte etoiles
             Rect star2 = new Rect(marge, boxRect.y + 85 * Config.HeightRealRatio, 12 * Config.WidthRatio, 12 * Config.HeightRatio);
 
-            if (Config.currentMISSION.Type != 0)
+            if (Config.currentMISSION.Type != Config.typeFreeFlight)
             {
                 GUI.DrawTexture(star2, starTextureOn);
                 star2.x += star2.width + h;
@@ -226,17 +226,17 @@ public class WinLostGui : MonoBehaviour {
                 star2.x += star2.width + h;
                 GUI.DrawTexture(star2, starTextureOn);
                 star2.x += star2.width + (5 * Config.WidthRatio);
-                if (Config.currentMISSION.Type == 5 && Config.currentMISSION.opt1 == 0)
+                if (Config.currentMISSION.Type == Config.typeCheckpoint && Config.currentMISSION.opt1 == 0)
                 {
                     GUI.Label(star2, ": No Cones touched", "GameLabelWin");
 
                 }
-                else if (Config.currentMISSION.Type == 5 && Config.currentMISSION.opt1 == 1)
+                else if (Config.currentMISSION.Type == Config.typeCheckpoint && Config.currentMISSION.opt1 == 1)
                 {
                     GUI.Label(star2, ": No Grass touched", "GameLabelWin");
 
                 }
-                else if (Config.currentMISSION.Type == 5 && Config.currentMISSION.opt1 == 2)
+                else if (Config.currentMISSION.Type == Config.typeCheckpoint && Config.currentMISSION.opt1 == 2)
                 {
                     GUI.Label(star2, ": No Border touched", "GameLabelWin");
 

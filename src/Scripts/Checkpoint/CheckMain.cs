@@ -36,7 +36,7 @@ public class CheckMain : MonoBehaviour {
 		myWrite=(Write)GameObject.Find("Main Camera").GetComponent(typeof(Write));
 		
 		// Si on est dans un mission Checkpoint
-		if (Config.currentMISSION.Type==5) {
+		if (Config.currentMISSION.Type==Config.typeCheckpoint) {
 			isCheckpointMainMission=true;
 		}
 		

@@ -42,13 +42,13 @@ public class CheckWarn : MonoBehaviour {
 		
 		thisRenderer=renderer.material;
 
-        if (Config.currentMISSION.Type == 5 || Config.currentMISSION.Type == 23) {
+        if (Config.currentMISSION.Type == Config.typeCheckpoint || Config.currentMISSION.Type == Config.typeTransport) {
 			myCheckmain=(CheckMain)transform.parent.GetComponent(typeof(CheckMain));
-		} else if (Config.currentMISSION.Type == 3) {
+		} else if (Config.currentMISSION.Type == Config.typeTakeOff) {
 			myTakeOff=(TakeoffMain)transform.parent.GetComponent(typeof(TakeoffMain));
-		} else if (Config.currentMISSION.Type == 7) {
+		} else if (Config.currentMISSION.Type == Config.typePub) {
 			myPub=(PubMain)transform.parent.GetComponent(typeof(PubMain));
-        }  else if (Config.currentMISSION.Type==24) {
+        }  else if (Config.currentMISSION.Type==Config.typeRace) {
             myRace=(RaceCheckpoint)transform.parent.GetComponent(typeof(RaceCheckpoint));
         }
 		color2=new Color(0,0,0,0);
@@ -110,13 +110,13 @@ public class CheckWarn : MonoBehaviour {
 	void OnTriggerEnter (Collider check) {
 		if (isActive && check.gameObject.layer==8) { // si c'est bien un checkpoint
 			// on previens et stop le clignotement de la box courant pour clignoter le suivant
-            if (Config.currentMISSION.Type == 5 || Config.currentMISSION.Type == 23) {
+            if (Config.currentMISSION.Type == Config.typeCheckpoint || Config.currentMISSION.Type == Config.typeTransport) {
 				myCheckmain.validCheckPoint();
-			} else if (Config.currentMISSION.Type == 3) {
+			} else if (Config.currentMISSION.Type == Config.typeTakeOff) {
 				myTakeOff.validCheckPoint();
-			} else if (Config.currentMISSION.Type == 7) {
+			} else if (Config.currentMISSION.Type == Config.typePub) {
 				myPub.validCheckPoint();
-            } else if (Config.currentMISSION.Type==24) {
+            } else if (Config.currentMISSION.Type==Config.typeRace) {
                 myRace.validCheckPoint();
             }
 		} else if(check.gameObject.layer==12) {

@@ -52,15 +52,15 @@ public class EndMission : MonoBehaviour {
 		{
 			myWarn.setWarning(false);
 
-			if(Config.currentMISSION.Type == 22)
+			if(Config.currentMISSION.Type == Config.typeParcours)
 				((ParcoursMain)myMission.GetComponent(typeof(ParcoursMain))).missionOK();
-			else if(Config.currentMISSION.Type == 23)
+			else if(Config.currentMISSION.Type == Config.typeTransport)
 				((TransportMain)myMission.GetComponent(typeof(TransportMain))).missionOK();
-			else if(Config.currentMISSION.Type == 30)
+			else if(Config.currentMISSION.Type == Config.typeDemolitionCount)
 				((DemolitionCount)myMission.GetComponent(typeof(DemolitionCount))).missionOK();
-			else if(Config.currentMISSION.Type == 4)
+			else if(Config.currentMISSION.Type == Config.typeLanding)
 				((LandingMain)myMission.GetComponent(typeof(LandingMain))).missionOK();
-			else if(Config.currentMISSION.Type == 7)
+			else if(Config.currentMISSION.Type == Config.typePub)
 				((PubMain)myMission.GetComponent(typeof(PubMain))).missionOK();
 
 			Config.Step = Config.stepFin;

@@ -18,7 +18,7 @@ public class AirCheckWarn : MonoBehaviour {
 	
 	void Awake()
 	{
-		if(Config.currentMISSION.Type == 14)
+		if(Config.currentMISSION.Type == Config.typeUpsideDown)
 		{
 			myUpsideCheck = (UpsideCheck)transform.parent.GetComponent(typeof(UpsideCheck));
 			thisRenderer = renderer;
@@ -68,21 +68,21 @@ public class AirCheckWarn : MonoBehaviour {
 	{
 		isFinnish = true;
 		thisRenderer.material.color = color1;
-		if(Config.currentMISSION.Type == 14)
+		if(Config.currentMISSION.Type == Config.typeUpsideDown)
 			child.SetActive(false);
 	}
 
 	public void startClignote()
 	{
 		isFinnish = false;
-		if(Config.currentMISSION.Type == 14)
+		if(Config.currentMISSION.Type == Config.typeUpsideDown)
 			child.SetActive(true);
 	}
 
 	void OnTriggerEnter(Collider check)
 	{
 		if(isFinnish) return;
-		if(Config.currentMISSION.Type == 14)
+		if(Config.currentMISSION.Type == Config.typeUpsideDown)
 			myUpsideCheck.validCheckPoint();
 		else
 			myCheckmain.validCheckPoint();

@@ -28,20 +28,20 @@ public class Endmission2 : MonoBehaviour {
 
 		if(Config.Step != Config.stepInGame)
 			return;
-		if(Config.currentMISSION.Type == 27)
+		if(Config.currentMISSION.Type == Config.typePedestrian)
 		{
 			((PedesMain)myMission.GetComponent(typeof(PedesMain))).missionOK();
 		}
-		else if(Config.currentMISSION.Type == 5)
+		else if(Config.currentMISSION.Type == Config.typeCheckpoint)
 		{
 			Config.Step = Config.stepFin;
 			myWinLostGui.ShowResultBox(true, Config.winNbStar,Config.winScore);
 		}
-		else if(Config.currentMISSION.Type == 28)
+		else if(Config.currentMISSION.Type == Config.typeSurvive)
 		{
 			((SurviveMain)myMission.GetComponent(typeof(SurviveMain))).missionOK();
 		}
-		else if(Config.currentMISSION.Type == 29)
+		else if(Config.currentMISSION.Type == Config.typeDodge)
 		{
 			((DodgeMain)myMission.GetComponent(typeof(DodgeMain))).missionOK();
 		}

@@ -215,7 +215,7 @@ public class Write : MonoBehaviour {
 				Color colorLeft1 = Color.white;
 				Color colorLeft2 = Color.white;
 				switch(Config.currentMISSION.Type){
-				case 5:
+				case Config.typeCheckpoint:
 					myText = "Time : " + Config.winScore + " sec";
 					if (Config.currentMISSION.opt1==0){
 						if (Config.currentScore!=0){
@@ -242,26 +242,26 @@ public class Write : MonoBehaviour {
 						
 					}
 					break;
-				case 28:
+				case Config.typeSurvive:
 					myText = "Life : " + Mathf.RoundToInt(Config.currentScore).ToString() + " %";
 					break;
-				case 29:
+				case Config.typeDodge:
 					myText = "Collision Cars : " + Config.currentScore.ToString() + string.Empty;
 					break;
-				case 22:
+				case Config.typeParcours:
 					myText = "Stars : " + Config.currentScore + " / 2";
 					if (Config.currentMISSION.opt1 == 1){
 						myText2 = "Airplane Accident : " + Config.currentScore2 + " m";
 					}
 					break;
-				case 25:
+				case Config.typeNoEscape:
 					myText = "Gangster left: " + (Config.currentMISSION.opt2-Config.currentScore).ToString() + " / " + Config.currentMISSION.opt2.ToString();
 					break;
-				case 24:
+				case Config.typeRace:
 					myText = "Lap : " + (Config.currentScore+1) +" / " + Config.currentMISSION.opt1;
 					myText2 = "Position : " + Utils.NbToPos(Mathf.FloorToInt(Config.currentScore2));
 					break;
-				case 23:
+				case Config.typeTransport:
 					if (Config.currentMISSION.opt1==1){
 					myText = "Stars : " + Config.currentScore2 + " / 2";
 					}
@@ -269,28 +269,28 @@ public class Write : MonoBehaviour {
 						myText = "Tennis Balls : " + (3-Config.currentScore) + " / 3";
 					}
 					break;
-				case 19:
+				case Config.typeBirds:
 					if (Config.currentScore2>0){
 						myText2 = "Distance : " + Config.currentScore2.ToString("F1") + " m";
 					}
 					myText = "Birds : " + Config.currentScore + " / 5";
 					break;
-				case 26:	
+				case Config.typeDemolition:	
 					myText = "Timeleft : " + Config.winScore + " sec";
 					myText2 = "Objects destroyed  : " + Config.currentScore;
 					break;
-				case 31:	
+				case Config.typeRescue:	
 					myText = "Timeleft : " + Config.winScore + " sec";
 					myText2 = "Car Accident : " + Config.currentScore + " m";
 					break;
-				case 30:
+				case Config.typeDemolitionCount:
 					myText = "Objects destroyed : " + Config.currentScore + " / 6";
 					break;
-				case 27:	
+				case Config.typePedestrian:	
 					myText = "Timeleft : " + Config.winScore + " sec";
 					myText2 = "Pedestrians hit : " + Config.currentScore;
 					break;
-				case 8:
+				case Config.typeFollowMe:
 					if (!isFin && Config.currentScore!=-1){
 						float winScore2 = float.Parse(Config.winScore);
 						float fin = Config.currentMISSION.opt3;
@@ -316,8 +316,8 @@ public class Write : MonoBehaviour {
 						myText2 = "Max Distance : -- m";
 					}
 					break;
-				case 6: break;
-				case 7: break;
+				case Config.typeEngineBreak: break;
+				case Config.typePub: break;
 				}
 				if (myText.Length > 0){
 					Vector2 s;

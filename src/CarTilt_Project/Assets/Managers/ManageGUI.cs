@@ -52,7 +52,7 @@ public class ManageGUI : MonoBehaviour
 	void Awake ()
 	{
         float compY = 0;
-		if (Config.currentMISSION.TypeSB == 1) {
+		if (Config.currentMISSION.TypeSB == Config.typeSBCanadair) {
 			Canadair0 = (Texture2D)Resources.Load ("img/canadair0");
 			Canadair1 = (Texture2D)Resources.Load ("img/canadair1");
 		} 

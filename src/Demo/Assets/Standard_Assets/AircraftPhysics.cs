@@ -457,7 +457,7 @@ public class AircraftPhysics : MonoBehaviour {
 			myAudioWater.pitch = Mathf.Lerp(0.8f, 1.5f, vitesseSpeed01);
 		}
 		
-		if(Config.currentMISSION.Type!=1){
+		if(Config.currentMISSION.Type!=Config.typeWaterLand){
 		float newPitch = 0.0f;
 		currentPitchAbs = thisRigidbody.rotation.eulerAngles.x;
 		if(Pitch >= -0.3f || currentGroundWait > 0 || DisableFly){
