@@ -34,7 +34,7 @@ public class GuiButton : MonoBehaviour {
 	
 	public void ResetButton () {		
 		lastFingerId = -1 ;
-		status = 0 ;
+		status = Config.touchNone ;
 	}
 	
 	
@@ -44,7 +44,7 @@ public class GuiButton : MonoBehaviour {
 	        return;   
 	    } 
 		if ( touch.phase == TouchPhase.Began && touchZone.Contains(touch.position)) {
-			status = 1 ;
+			status = Config.touchDown ;
 			lastFingerId = touch.fingerId;
 			if ((touch.position.x - touchZone.x) < touchZone.width/2)
 			{
@@ -63,9 +63,9 @@ public class GuiButton : MonoBehaviour {
 		
 		else if ( lastFingerId == touch.fingerId ) {			
 			if ( touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary ) 
-				status = 2 ;
+				status = Config.touchMove ;
 			else 	
-				status = 5 ;
+				status = Config.touchUp ;
 		}
 		
 		else return ; 

@@ -59,13 +59,13 @@ public class GuiPadHorizontale : MonoBehaviour
     public void ResetPad()
     {
         lastFingerId = -1;
-        status = 0;
+        status = Config.touchNone;
         targetPosition = Vector2.zero;
     }
 
     void Update()
     {
-        if (status == 0 && (!Mathf.Approximately(0,position.x)))
+        if (status == Config.touchNone && (!Mathf.Approximately(0,position.x)))
         {
             float deltaSpeed = 5 * Time.deltaTime;
             if (Mathf.Abs(deltaSpeed) > Mathf.Abs(position.x))
@@ -91,7 +91,7 @@ public class GuiPadHorizontale : MonoBehaviour
         }
         if (touch.phase == TouchPhase.Began && touchZone.Contains(touch.position))
         {
-            status = 1;
+            status = Config.touchDown;
             lastFingerId = touch.fingerId;
             MobilePadUpdate(touch.position.x);
         }
@@ -99,13 +99,13 @@ public class GuiPadHorizontale : MonoBehaviour
         {
             if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary)
             {
-                status = 2;
+                status = Config.touchMove;
                 MobilePadUpdate(touch.position.x);
             }
 
             else
             {
-                status = 5;
+                status = Config.touchUp;
                 MobilePadRect.x = mobilePadXcenter;
                 guiMobilePad.pixelInset = MobilePadRect;
             }

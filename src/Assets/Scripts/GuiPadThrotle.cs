@@ -66,7 +66,7 @@ public class GuiPadThrotle : MonoBehaviour
     public void ResetPad()
     {
         lastFingerId = -1;
-        status = 0;
+        status = Config.touchNone;
     }
 
     
@@ -80,7 +80,7 @@ public class GuiPadThrotle : MonoBehaviour
         }
         if (touch.phase == TouchPhase.Began && VirtualTouchRect.Contains(touch.position))
         {
-            status = 1;
+            status = Config.touchDown;
             lastFingerId = touch.fingerId;
             MobilePadUpdate(position.y);
             
@@ -89,12 +89,12 @@ public class GuiPadThrotle : MonoBehaviour
         {
             if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary)
             {
-                status = 2;
+                status = Config.touchMove;
                 MobilePadUpdate(position.y);
             }
 
             else
-                status = 5;
+                status = Config.touchUp;
         }
         
         else {

@@ -59,7 +59,7 @@ public class GuiPadVertical : MonoBehaviour
     public void ResetPad()
     {
         lastFingerId = -1;
-        status = 0;
+        status = Config.touchNone;
         position = Vector2.zero;
         targetPosition = Vector2.zero;
     }
@@ -74,7 +74,7 @@ public class GuiPadVertical : MonoBehaviour
         }
         if (touch.phase == TouchPhase.Began && touchZone.Contains(touch.position))
         {
-            status = 1;
+            status = Config.touchDown;
             lastFingerId = touch.fingerId;
             MobilePadUpdate(touch.position.y);
         }
@@ -82,13 +82,13 @@ public class GuiPadVertical : MonoBehaviour
         {
             if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary)
             {
-                status = 2;
+                status = Config.touchMove;
                 MobilePadUpdate(touch.position.y);
             }
 
             else
             {
-                status = 5;
+                status = Config.touchUp;
                 MobilePadRect.y = mobilePadYcenter;
                 guiMobilePad.pixelInset = MobilePadRect;
             }

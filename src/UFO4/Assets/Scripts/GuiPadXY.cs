@@ -82,7 +82,7 @@ public class GuiPadXY : MonoBehaviour {
 		
 		 lastFingerId = -1;
 		
-			status = 0;
+			status = Config.touchNone;
 			
 			position = Vector2.zero;
 			targetPosition = Vector2.zero;
@@ -98,7 +98,7 @@ public class GuiPadXY : MonoBehaviour {
 		// check un debut de touch aka hors contact avant
 		if (touch.phase == TouchPhase.Began && touchZone.Contains (touch.position)) { // debut du touche et contenu dans la touchZone
 			
-			status = 1;
+			status = Config.touchDown;
 			
 			lastFingerId = touch.fingerId; // notre finger a l'ecran et scanner
 			
@@ -113,7 +113,7 @@ public class GuiPadXY : MonoBehaviour {
 				
 				if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary) { // deplacement ou statique mais toujours dans the game
 				
-					status = 2;
+					status = Config.touchMove;
 					
 					MobilePadUpdate (touch.position.y,touch.position.x);
 				
@@ -121,7 +121,7 @@ public class GuiPadXY : MonoBehaviour {
 				else  {
 
 					//  on reset notre Mobile Pad
-					status = 5;
+					status = Config.touchUp;
 					
 					MobilePadRect.y = mobilePadYcenter;
 					MobilePadRect.x = mobilePadXcenter;

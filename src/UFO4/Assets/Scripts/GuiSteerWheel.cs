@@ -82,7 +82,7 @@ public class GuiSteerWheel : MonoBehaviour {
 		
 		lastFingerId = -1;
 		
-		status = 0;
+		status = Config.touchNone;
 			
 		position = 0;
 
@@ -112,7 +112,7 @@ public class GuiSteerWheel : MonoBehaviour {
 		// check un debut de touch aka hors contact avant
 		if (touch.phase == TouchPhase.Began && touchZone.Contains (touch.position)) { // debut du touche et contenu dans la touchZone
 			
-			status = 1;
+			status = Config.touchDown;
 			
 			lastFingerId = touch.fingerId; // notre finger a l'ecran et scanner
 			
@@ -128,7 +128,7 @@ public class GuiSteerWheel : MonoBehaviour {
 				if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary) { // deplacement ou statique mais toujours dans the game
 
 				
-					status = 2;
+					status = Config.touchMove;
 					
 				    	// on dois changer l'angle du volant
 						isMoving (touch.position);
@@ -136,7 +136,7 @@ public class GuiSteerWheel : MonoBehaviour {
 				}	
 				else  {
 				
-					status = 5;
+					status = Config.touchUp;
 					
 				}
 		
@@ -157,7 +157,7 @@ public class GuiSteerWheel : MonoBehaviour {
 	
 	void Update () {
 		
-		if ( status == 0 && !Mathf.Approximately(0, wheelAngle)) {
+		if ( status == Config.touchNone && !Mathf.Approximately(0, wheelAngle)) {
 		
 			var delta = wheelFreeSpeed * Time.deltaTime;
 			

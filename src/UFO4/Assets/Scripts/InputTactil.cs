@@ -88,9 +88,9 @@ public class InputTactil : MonoBehaviour {
 			inGyro.UpdateMe();
 		}
 		
-		if (padLeftPad.status != 0) {
+		if (padLeftPad.status != Config.touchNone) {
 						
-			if (padLeftPad.status == 5) {
+			if (padLeftPad.status == Config.touchUp) {
 				padLeftPad.ResetPad();
 			}
 			
@@ -101,7 +101,7 @@ public class InputTactil : MonoBehaviour {
 				
 		if (Config.PadMode == 1){
 			
-			if (padRightPad.status == 5) {
+			if (padRightPad.status == Config.touchUp) {
 				padRightPad.ResetPad();
 			}
 			
@@ -110,9 +110,9 @@ public class InputTactil : MonoBehaviour {
 		}	
 		else if (Config.PadMode == 2) {
 
-			if (padSteerPad.status != 0) {
+			if (padSteerPad.status != Config.touchNone) {
 				
-				if (padSteerPad.status == 5) {
+				if (padSteerPad.status == Config.touchUp) {
 					padSteerPad.ResetPad();
 				}
 				
@@ -128,7 +128,7 @@ public class InputTactil : MonoBehaviour {
 
 
 		
-		if ( padCenterPad.status == 1) {
+		if ( padCenterPad.status == Config.touchDown) {
 			
 			demiTourOldX = padCenterPad.position.x;
 			demiTourOldY = padCenterPad.position.y;
@@ -139,13 +139,13 @@ public class InputTactil : MonoBehaviour {
 			playerMove.ResetView (false);
 			
 			
-		} else if (padCenterPad.status == 5) {
+		} else if (padCenterPad.status == Config.touchUp) {
 
 			playerMove.ResetView (true);			
 			
 			padCenterPad.ResetPad();
 			
-		} else if (padCenterPad.status == 2) { // on a depasser le cap du debut de toucher!
+		} else if (padCenterPad.status == Config.touchMove) { // on a depasser le cap du debut de toucher!
 
 			var deltaX = padCenterPad.position.x - previousX;
 			var deltaY = padCenterPad.position.y - previousY;
@@ -160,21 +160,21 @@ public class InputTactil : MonoBehaviour {
 		}
 				
 		
-		if ( buttonBreak.status != 0) {
+		if ( buttonBreak.status != Config.touchNone) {
 		
-			if (buttonBreak.status == 1) {
+			if (buttonBreak.status == Config.touchDown) {
 				playerMove.Breaks();
-			} else if ( buttonBreak.status == 5) {
+			} else if ( buttonBreak.status == Config.touchUp) {
 				buttonBreak.ResetButton();
 			}
 		}
 
 		
-		if ( showActionButton && buttonAction.status != 0) {
+		if ( showActionButton && buttonAction.status != Config.touchNone) {
 			
-			if (buttonAction.status == 1) {
+			if (buttonAction.status == Config.touchDown) {
 				playerMove.Action();
-			} else if ( buttonAction.status == 5) {
+			} else if ( buttonAction.status == Config.touchUp) {
 				buttonAction.ResetButton();
 			}
 		}
